@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class boom : MonoBehaviour
+{
+    public Vector3 dir;
+    public GameObject texiao;
+
+    public int attack;
+
+   public int speed;
+    bool isopen = true;
+    // Start is called before the first frame update
+    void Start()
+    {   
+    }
+
+    /// <summary>
+    /// Schedules a five-second auto-hide once per activation; isopen is reset only when the timer
+    /// fires, so a second Invoke is never queued.
+    /// </summary>
+    void FixedUpdate()
+    {
+
+        if (gameObject.activeSelf)
+        {
+            if (isopen)
+            {
+                Invoke("move",5);
+                isopen = false;
+            }  
+        }
+    }
+    /// <summary>
+    /// Returns the projectile to the pool by disabling it, not destroying it.
+    /// </summary>
+    private void move()
+    {
+        gameObject.SetActive(false);
+        isopen = true;
+    }
+
+    void OnCollisionEnter(Collision onter)
+    {
+    }
+    /// <summary>
+    /// On hitting an enemy, wall or fragment, spawns an effect that lasts one second and
+    /// deactivates the projectile. A fragment matches both checks, so it spawns two effects. The
+    /// pending Invoke from FixedUpdate is not cancelled, so isopen stays false until it fires.
+    /// </summary>
+    void OnTriggerEnter(Collider onter)
+    {
+        if(onter.gameObject.tag == "enemy" || onter.gameObject.tag == "wall" || onter.gameObject.tag == "fragment")
+        {
+            GameObject texioa1 = Instantiate(texiao, gameObject.transform.position, onter.transform.rotation);
+            Destroy(texioa1, 1);
+            gameObject.SetActive(false);
+        }
+        if (onter.gameObject.tag == "fragment")
+        {
+            GameObject texioa2 = Instantiate(texiao, gameObject.transform.position, onter.transform.rotation);
+            Destroy(texioa2, 1);
+            gameObject.SetActive(false);
+        }
+    }
+}
