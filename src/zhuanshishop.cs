@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Purchasing;
 
 /// <summary>
 /// Diamond shop: five entries from title data. With an active coupon entitlement, buttons buy with

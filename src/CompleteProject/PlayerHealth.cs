@@ -64,7 +64,7 @@ namespace CompleteProject
         public bool isbuy;
         public Text bloomcount;
 
-        private move moves;
+        private PlayerMovement moves;
 
          int digital = 0;
 
@@ -93,7 +93,7 @@ namespace CompleteProject
             playerMovement = GetComponent<PlayerMovement>();
             playerShooting = GetComponentInChildren<PlayerShooting>();
             shop= GameObject.Find("gameRoot/ShopManager").GetComponent<shop>();
-            moves = GetComponent<move>();
+            moves = GetComponent<PlayerMovement>();
             playerSourceManagerButton.onClick.AddListener(PlayButton);
             SourceManager = GameObject.Find("BackgroundMusic").GetComponent<SourceManager>();
         }

@@ -34,7 +34,7 @@ namespace CompleteProject
         GameOverManager gameOver;     
         PlayerShooting playershoot;
         UIManager uimanager;
-        move movespeed;
+        PlayerMovement movespeed;
         public adlook adloo;
         bool islevel = true;
         Text tips;
@@ -50,7 +50,7 @@ namespace CompleteProject
             playerhealth = GetComponent<PlayerHealth>();
             gameOver = GameObject.Find("UI/HUDCanvas").GetComponent<GameOverManager>();
             playershoot = GetComponentInChildren<PlayerShooting>();
-            movespeed = GetComponent<move>();
+            movespeed = GetComponent<PlayerMovement>();
             uimanager = GameObject.Find("UI").GetComponent<UIManager>();
             tips = transform.Find("Canvas/tip (1)").GetComponent<Text>();
 
