@@ -206,7 +206,7 @@ public class World
     {
         GameObject go = Prefab("room", "floor", typeof(SphereCollider));
         go.layer = 14;
-        Make("door", go.transform);
+        Make("door", go.transform).SetActive(false);
         EnemyManager manager = go.AddComponent<EnemyManager>();
         manager.enemyPoint = Make("enemypoint", go.transform).transform;
         manager.allenemyCreatPoint = new Transform[3];

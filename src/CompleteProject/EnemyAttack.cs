@@ -48,8 +48,18 @@ namespace CompleteProject
             }
 
         }
+
+        // Attacks every timeBetweenAttacks while the player is in range and this enemy lives.
+        void Update ()
+        {
+            timer += Time.deltaTime;
+            if(timer >= timeBetweenAttacks && playerInRange && enemyHealth.currentHealth > 0)
+            {
+                Attack ();
+            }
+        }
         /// <summary>
-        /// Attack runs only when this coroutine is started, one second after the start.
+        /// Attacks once, one second after this coroutine is started.
         /// </summary>
         IEnumerator enemyattack()
         {

@@ -353,7 +353,7 @@ namespace CompleteProject
                                 }
 
                             }
-                            else if (isone && isfive)
+                            else if (!isone && isfive)
                             {
                                 int shengMonsterRate = 0;
                                 shengMonsterRate = Random.Range(1, 10);

@@ -24,7 +24,7 @@ namespace CompleteProject
         void Start()
         {
             enemypoint = transform.parent.Find("enemypoint");
-            scenceM = GameObject.Find("GameManager/scenceMannager").GetComponent<sceneceManager>();
+            scenceM = GameObject.Find("gameRoot/scenceMannager").GetComponent<sceneceManager>();
 
         }
 

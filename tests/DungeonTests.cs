@@ -1,0 +1,363 @@
+using System.Collections.Generic;
+using System.Linq;
+using CompleteProject;
+using UnityEngine;
+using UnityEngine.AI;
+
+namespace Tests
+{
+    using Xunit;
+
+    public class DungeonTests
+    {
+        /// <summary>
+        /// The walkthrough's start button, then the Player in the dungeon's start trigger.
+        /// </summary>
+        internal static World Enter()
+        {
+            World world = new World();
+            world.walkthrough.fourbtn.onClick.Invoke();
+            world.entrance.gameObject.SendMessage("OnTriggerStay", Body(world));
+            Engine.Frame();
+            return world;
+        }
+
+        internal static Collider Body(World world)
+        {
+            return world.player.GetComponent<Collider>();
+        }
+
+        static EnemyManager Room(int sceneId)
+        {
+            return GameObject.FindGameObjectsWithTag("floor").Select(g => g.GetComponent<EnemyManager>()).Single(r => r.sceneId == sceneId);
+        }
+
+        static GameObject Door(EnemyManager room)
+        {
+            return room.transform.Find("door").gameObject;
+        }
+
+        static List<EnemyHealth> Wave(EnemyManager room)
+        {
+            return GameObject.FindGameObjectsWithTag("enemy").Select(g => g.GetComponent<EnemyHealth>()).Where(e => e.ID == room.sceneId && !e.isDead).ToList();
+        }
+
+        /// <summary>
+        /// A room cloned and registered the way sceneceManager does it, on the given layer.
+        /// </summary>
+        static EnemyManager Build(World world, int layer)
+        {
+            GameObject go = GameObject.Instantiate(world.room);
+            go.layer = layer;
+            Scene scene = new Scene();
+            scene.id = Globe.getID();
+            Globe.hx.Add(scene.id, scene);
+            EnemyManager room = go.GetComponent<EnemyManager>();
+            room.sc = scene;
+            room.sceneId = scene.id;
+            Engine.Frame();
+            return room;
+        }
+
+        [Fact]
+        public void EnteringShowsTheHudFillsThePoolAndBuildsTheFirstRoom()
+        {
+            World world = new World();
+            world.walkthrough.fourbtn.onClick.Invoke();
+            world.entrance.gameObject.SendMessage("OnTriggerStay", Body(world));
+
+            Assert.True(world.entrance.heathUi.gameObject.activeSelf);
+            Assert.True(Camera.main.gameObject.activeSelf);
+            Assert.False(world.entrance.first.gameObject.activeSelf);
+            Assert.True(world.gameOver.isplaying);
+            Assert.Equal(100, world.health.currentHealth);
+            Assert.Equal(12, world.scenes.allenemys.Count);
+            Assert.All(world.scenes.allenemys, e => Assert.False(e.activeSelf));
+            Scene first = Assert.Single(Globe.hx.Values);
+            EnemyManager room = Room(first.id);
+            Assert.Equal(13, room.gameObject.layer);
+            Assert.Same(first, room.sc);
+            Assert.Equal(first.trans.position, room.transform.position);
+            Assert.InRange(Vector3.Distance(first.trans.position, world.scenes.allPoints[0].position), 1f, 21.05f);
+            Assert.DoesNotContain(first.trans, world.scenes.pointlist);
+            Assert.Equal(world.scenes.allPoints[0].position, world.player.transform.position);
+        }
+
+        [Fact]
+        public void ACrossingBuildsRoomsOnTheFreePointsNearItOnce()
+        {
+            World world = Enter();
+            EnemyManager first = Room(1);
+            int free = world.scenes.pointlist.Count;
+
+            first.GetComponentInChildren<collisionplayer>().gameObject.SendMessage("OnTriggerEnter", Body(world));
+
+            List<EnemyManager> built = Globe.hx.Keys.Where(id => id != 1).Select(Room).ToList();
+            Assert.InRange(built.Count, 2, 3);
+            Assert.Equal(free - built.Count, world.scenes.pointlist.Count);
+            foreach (EnemyManager room in built)
+            {
+                Assert.InRange(Vector3.Distance(room.transform.position, first.transform.position), 1f, 20f);
+                Assert.DoesNotContain(room.sc.trans, world.scenes.pointlist);
+                Assert.Contains(room.gameObject.layer, new[] { 13, 14, 17, 18, 19, 20 });
+            }
+            Assert.Single(built, room => room.gameObject.layer == 20);
+            Assert.Equal(2f, world.scenes.timer);
+
+            EnemyManager next = built[1];
+            next.GetComponentInChildren<collisionplayer>().gameObject.SendMessage("OnTriggerEnter", Body(world));
+            Assert.Equal(1 + built.Count, Globe.hx.Count);
+            Assert.Empty(world.scenes.pointlist);
+        }
+
+        [Fact]
+        public void AFightRoomClosesOnEntryAndOpensWithAChestOnceItsWavesAreDown()
+        {
+            World world = Enter();
+            EnemyManager room = Room(1);
+            List<EnemyHealth> wave = Wave(room);
+            Assert.InRange(room.sc.enemyCount, 4, 5);
+            Assert.Equal(room.sc.enemyCount, wave.Count);
+            Assert.Equal(12 - wave.Count, world.scenes.allenemys.Count);
+            Assert.False(Door(room).activeSelf);
+
+            room.gameObject.SendMessage("OnTriggerEnter", Body(world));
+            Assert.True(Door(room).activeSelf);
+
+            int waves = 0;
+            for (int frame = 0; Door(room).activeSelf; frame++)
+            {
+                Assert.True(frame < 5000);
+                if (room.sc.enemyCount > 0)
+                {
+                    waves++;
+                    Assert.InRange(room.sc.enemyCount, 4, 5);
+                    foreach (EnemyHealth enemy in Wave(room))
+                    {
+                        Assert.True(Door(room).activeSelf);
+                        enemy.TakeDamage(100, enemy.transform.position);
+                        Engine.Run(2.1f);
+                    }
+                }
+                Engine.Frame();
+            }
+            // Only a fifth wave opens the door without a chest.
+            Assert.Equal(waves < 5 ? 1 : 0, GameObject.FindGameObjectsWithTag("box").Length);
+        }
+
+        [Fact]
+        public void ABossRoomHoldsOneBossAndSpawnsItsDoorAfterTheKill()
+        {
+            World world = Enter();
+            EnemyManager room = Build(world, 12);
+            EnemyHealth boss = room.enemyPoint.GetComponentInChildren<EnemyHealth>();
+            Assert.Equal(1, room.sc.enemyCount);
+            Assert.Equal("boss", boss.tag);
+
+            room.gameObject.SendMessage("OnTriggerEnter", Body(world));
+            Assert.True(Door(room).activeSelf);
+            boss.TakeDamage(100, boss.transform.position);
+            Engine.Frame();
+            Assert.NotNull(room.GetComponentInChildren<chuansongdoor>());
+            Engine.Run(2.1f);
+            Assert.Equal(0, room.enemyPoint.childCount);
+            Assert.False(Door(room).activeSelf);
+        }
+
+        [Fact]
+        public void RoomsWithoutAFightStartOpen()
+        {
+            World world = Enter();
+            foreach (int layer in new[] { 14, 17, 18, 19, 20 })
+            {
+                EnemyManager room = Build(world, layer);
+                room.gameObject.SendMessage("OnTriggerEnter", Body(world));
+                Assert.False(Door(room).activeSelf);
+                Assert.Equal(0, room.sc.enemyCount);
+            }
+        }
+
+        [Fact]
+        public void BoomHitsKillAnEnemyOnceDropItsLootAndReturnItToThePool()
+        {
+            World world = Enter();
+            EnemyManager room = Room(1);
+            EnemyHealth enemy = Wave(room)[0];
+            int count = room.sc.enemyCount;
+            GameObject shot = GameObject.Instantiate(world.bullet);
+            shot.GetComponent<boom>().attack = 60;
+
+            enemy.gameObject.SendMessage("OnTriggerEnter", shot.GetComponent<Collider>());
+            shot.SendMessage("OnTriggerEnter", enemy.GetComponent<Collider>());
+            Assert.Equal(40, enemy.currentHealth);
+            Assert.Equal(40f, enemy.bloom.value);
+            Assert.False(shot.activeSelf);
+            Assert.Equal(count, room.sc.enemyCount);
+
+            enemy.gameObject.SendMessage("OnTriggerEnter", shot.GetComponent<Collider>());
+            enemy.gameObject.SendMessage("OnTriggerEnter", shot.GetComponent<Collider>());
+            Assert.True(enemy.isDead);
+            Assert.Equal(count - 1, room.sc.enemyCount);
+            Assert.Single(GameObject.FindGameObjectsWithTag("gold").Concat(GameObject.FindGameObjectsWithTag("buff")));
+            Assert.False(enemy.GetComponent<NavMeshAgent>().enabled);
+            Assert.True(enemy.GetComponent<Rigidbody>().isKinematic);
+
+            Engine.Run(2.1f);
+            Assert.False(enemy.gameObject.activeSelf);
+            Assert.Contains(enemy.gameObject, world.scenes.allenemys);
+            Assert.False(enemy.GetComponent<Rigidbody>().isKinematic);
+        }
+
+        [Fact]
+        public void AnEnemyInRangeHitsThePlayerEverySecond()
+        {
+            World world = Enter();
+            EnemyHealth enemy = Wave(Room(1))[0];
+            enemy.gameObject.SendMessage("OnTriggerEnter", Body(world));
+            Engine.Run(1.5f);
+            Assert.Equal(95, world.health.currentHealth);
+            Engine.Run(1f);
+            Assert.Equal(90, world.health.currentHealth);
+
+            enemy.gameObject.SendMessage("OnTriggerExit", Body(world));
+            Engine.Run(2f);
+            Assert.Equal(90, world.health.currentHealth);
+        }
+
+        [Fact]
+        public void ShootersFireSingleSpreadAndBurstBulletsThatFlyAndHurtThePlayer()
+        {
+            World world = Enter();
+            for (int mode = 0; mode < 3; mode++)
+            {
+                GameObject enemy = GameObject.Instantiate(world.enemy);
+                Transform point = enemy.transform.Find("shootpoint");
+                new GameObject("left").transform.SetParent(point);
+                new GameObject("right").transform.SetParent(point);
+                enemyshoot gun = enemy.GetComponent<enemyshoot>();
+                gun.enabled = true;
+                gun.isshoot = true;
+                gun.issandan = mode == 1;
+                gun.islianfagun = mode == 2;
+                gun.speed = 4;
+                gun.shoottime = 5;
+                int before = GameObject.FindGameObjectsWithTag("enemyboom").Length;
+                Engine.Frame();
+                gun.shootPS();
+                Engine.Run(0.3f);
+                GameObject[] shots = GameObject.FindGameObjectsWithTag("enemyboom");
+                Assert.Equal(mode == 0 ? 1 : 3, shots.Length - before);
+            }
+
+            GameObject bullet = GameObject.FindGameObjectsWithTag("enemyboom")[0];
+            Vector3 from = bullet.transform.position;
+            Engine.Run(1f);
+            Assert.Equal(4f, Vector3.Distance(from, bullet.transform.position), 3);
+            world.player.SendMessage("OnTriggerEnter", bullet.GetComponent<Collider>());
+            Assert.Equal(90, world.health.currentHealth);
+        }
+
+        [Fact]
+        public void ThePortalLeadsToTheNextSmallStage()
+        {
+            World world = Enter();
+            EnemyManager old = Room(1);
+            List<EnemyHealth> alive = Wave(old);
+            foreach (string tag in new[] { "zoulang", "box", "buff", "gold", "weapon" })
+            {
+                new GameObject(tag).tag = tag;
+            }
+            world.player.transform.position = new Vector3(30, 0, 30);
+            GameObject portal = GameObject.Instantiate(world.bossDoor);
+            Engine.Frame();
+
+            portal.SendMessage("OnTriggerStay", Body(world));
+            Assert.True(world.gameOver.isover);
+            Engine.Frame();
+
+            Assert.False(world.gameOver.isover);
+            Assert.Equal(world.scenes.allPoints[0].position, world.player.transform.position);
+            foreach (string tag in new[] { "zoulang", "box", "buff", "gold", "weapon" })
+            {
+                Assert.Empty(GameObject.FindGameObjectsWithTag(tag));
+            }
+            Assert.DoesNotContain(old.gameObject, GameObject.FindGameObjectsWithTag("floor"));
+            Assert.All(alive, e => Assert.Contains(e.gameObject, world.scenes.allenemys));
+            Assert.Equal(12, world.scenes.allenemys.Count);
+            Assert.Equal(13, Room(1).gameObject.layer);
+            Assert.Single(Globe.hx);
+            Assert.Equal(2, world.gameOver.screening);
+            Assert.Equal(2, DataManager.player.smallSceneLevel);
+            Assert.Equal(0f, world.scenes.timer);
+        }
+
+        [Fact]
+        public void WeightedPicksSkipZeroWeightsAndAlwaysTakeALoneWeight()
+        {
+            for (int i = 0; i < 200; i++)
+            {
+                Assert.Equal(1, sceneceManager.hitRate(new[] { "0", "1", "0" }));
+                Assert.Equal(0, sceneceManager.hitRate(new[] { "2", "0" }));
+                Assert.Equal(2, EnemyManager.hitRate(new[] { "0", "0", "0.5" }));
+                Assert.Equal(1, EnemyHealth.hate(new[] { 0, 100, 0 }));
+                Assert.Equal(0, boxManager.hitRate(new[] { 300, 0, 0 }));
+                Assert.NotEqual(1, boxManager.hitRate(new[] { 1, 0, 1 }));
+            }
+        }
+
+        [Fact]
+        public void CrateShopAndAltarRoomsComeOnceEachThenOnlyFights()
+        {
+            World world = new World();
+            List<int> kinds = new List<int>();
+            for (int i = 0; i < 60; i++)
+            {
+                GameObject go = new GameObject("room");
+                go.layer = 14;
+                world.scenes.scence(go);
+                kinds.Add(go.layer);
+            }
+            Assert.All(kinds, kind => Assert.Contains(kind, new[] { 13, 17, 18, 19 }));
+            foreach (int once in new[] { 17, 18, 19 })
+            {
+                Assert.True(kinds.Count(kind => kind == once) <= 1);
+            }
+            world.scenes.box = world.scenes.isshopScence = world.scenes.isshengtan = false;
+            GameObject last = new GameObject("room");
+            last.layer = 14;
+            world.scenes.scence(last);
+            Assert.Equal(13, last.layer);
+        }
+
+        [Fact]
+        public void OnEveryFifthSmallStageACrossingMakesABossRoom()
+        {
+            foreach (int screening in new[] { 5, 3 })
+            {
+                World world = Enter();
+                world.gameOver.screening = screening;
+                world.scenes.CreatScence(Room(1).transform.position);
+                int[] layers = Globe.hx.Keys.Where(id => id != 1).Select(id => Room(id).gameObject.layer).ToArray();
+                Assert.Equal(screening == 5 ? 1 : 0, layers.Count(layer => layer == 12));
+                Assert.Equal(screening == 5 ? 0 : 1, layers.Count(layer => layer == 20));
+                Assert.Equal(screening == 5 ? 0 : 3, world.gameOver.screening);
+                Assert.Equal(screening == 5 ? 2 : 1, world.gameOver.mainScreening);
+                Assert.Equal(screening == 5 ? 2 : 1, DataManager.player.bigSceneLevel);
+            }
+        }
+
+        [Fact]
+        public void ARoomsCreatTestParksPooledEnemiesThere()
+        {
+            World world = Enter();
+            EnemyManager room = Room(1);
+            GameObject spawner = new GameObject("creatTest");
+            spawner.transform.SetParent(room.transform);
+            creatTest test = spawner.AddComponent<creatTest>();
+            Engine.Frame();
+            test.iscerat = true;
+            Engine.Frame();
+            Assert.Contains(world.scenes.allenemys, e => Vector3.Distance(e.transform.position, room.transform.position) < 0.01f && !e.activeSelf);
+        }
+    }
+}
