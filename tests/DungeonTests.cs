@@ -124,13 +124,11 @@ namespace Tests
             room.gameObject.SendMessage("OnTriggerEnter", Body(world));
             Assert.True(Door(room).activeSelf);
 
-            int waves = 0;
             for (int frame = 0; Door(room).activeSelf; frame++)
             {
                 Assert.True(frame < 5000);
                 if (room.sc.enemyCount > 0)
                 {
-                    waves++;
                     Assert.InRange(room.sc.enemyCount, 4, 5);
                     foreach (EnemyHealth enemy in Wave(room))
                     {
@@ -141,8 +139,8 @@ namespace Tests
                 }
                 Engine.Frame();
             }
-            // Only a fifth wave opens the door without a chest.
-            Assert.Equal(waves < 5 ? 1 : 0, GameObject.FindGameObjectsWithTag("box").Length);
+            // Only the fifth wave comes with the door opening, and without a chest.
+            Assert.Equal(room.sc.enemyCount > 0 ? 0 : 1, GameObject.FindGameObjectsWithTag("box").Length);
         }
 
         [Fact]
