@@ -83,7 +83,8 @@ public class World
         bullet.AddComponent<boom>().texiao = effect;
         enemyBullet = Prefab("enemyBullet", "enemyboom", typeof(enemyShoot1), typeof(SphereCollider));
         coin = Prefab("coin", "gold", typeof(goldMove), typeof(SphereCollider));
-        buff = Prefab("buff", "buff", typeof(OntriggerPlayer), typeof(SphereCollider));
+        buff = Prefab("buff", "buff", typeof(SphereCollider));
+        buff.AddComponent<OntriggerPlayer>().type = ItemType.AttackCount15;
         enemy = Enemy("enemy", "enemy");
         boss = Enemy("boss", "boss");
         bossDoor = Prefab("bossdoor", "Untagged", typeof(BoxCollider));

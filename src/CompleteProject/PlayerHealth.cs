@@ -41,7 +41,7 @@ namespace CompleteProject
         /// <summary>
         /// 金币数量
         /// </summary>
-        public int goldCount;
+        public int goldCount { get { return DataManager.player.gold; } set { DataManager.player.gold = value; } }
         /// <summary>
         /// 敌人爆炸攻击力
         /// </summary>
@@ -128,8 +128,6 @@ namespace CompleteProject
                 damageImage.color = Color.Lerp(damageImage.color, Color.clear, flashSpeed * Time.deltaTime);
             }
             damaged = false;
-            // The shown gold is DataManager's value, while shop purchases check and spend the
-            // separate goldCount field.
             goldtext.text = DataManager.player.gold.ToString();
             bloomcount.text = healthSlider.value.ToString();
             

@@ -21,6 +21,16 @@ namespace CompleteProject
             playerRigidbody = GetComponent <Rigidbody> ();
         }
 
+        // Each physics step reads the input axes and moves, turns and animates the hero.
+        void FixedUpdate ()
+        {
+            float h = Input.GetAxisRaw ("Horizontal");
+            float v = Input.GetAxisRaw ("Vertical");
+            Move (h, v);
+            Turning ();
+            Animating (h, v);
+        }
+
         void Move (float h, float v)
         {
             movement.Set(h, 0f, v);

@@ -243,6 +243,8 @@ namespace CompleteProject
         }
         void look()
         {
+            panelAdlOaing.SetActive(true);
+            StartCoroutine(OffTimer());
         }
 
         /// <summary>

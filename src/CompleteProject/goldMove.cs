@@ -17,6 +17,14 @@ namespace CompleteProject
             target = GameObject.Find("Player").transform;
         }
 
+        void Update()
+        {
+            if (ismove)
+            {
+                Move();
+            }
+        }
+
         void Move()
         {
             // Moves 30% of the remaining distance per call, toward a point offset by 0.5 on each
