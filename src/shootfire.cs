@@ -6,9 +6,7 @@ public class shootfire : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // GetComponentInChildren only accepts Component types, not GameObject, so this lookup will
-        // not find a GameObject this way.
-        sheji = transform.GetComponentInChildren<GameObject>();
+        sheji = transform.GetChild(0).gameObject;
     }
 
     // Update is called once per frame

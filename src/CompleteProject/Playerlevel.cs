@@ -22,7 +22,7 @@ namespace CompleteProject
         public GameObject locks;//锁
         public Button stoplock;
         private int setleve;
-        private int setZhushi;
+        private int setZhushi { get { return DataManager.player.diamond; } set { DataManager.player.diamond = value; } }
         public GameObject panelMain, healthUI;
         public PlasyerType playerType;
         public GameObject player1, Player2;
@@ -135,8 +135,6 @@ namespace CompleteProject
                 playerPanel.gameObject.SetActive(true);
                 maincamera.gameObject.SetActive(false);
                 camera.gameObject.SetActive(true);
-                // The gem label shows DataManager.player.diamond, while Shoplock checks and spends
-                // setZhushi and overwrites this label with it.
                 zhuanshi.text=DataManager.player.diamond.ToString();
                 uimanager.isplay = false;
             }
