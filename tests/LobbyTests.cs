@@ -11,11 +11,6 @@ namespace Tests
 
     public class LobbyTests
     {
-        static Collider Body(World world)
-        {
-            return world.player.GetComponent<Collider>();
-        }
-
         /// <summary>
         /// Panels and tips the scene holds hidden until the game shows them.
         /// </summary>
@@ -432,7 +427,7 @@ namespace Tests
             pickup.AddComponent<Ontriggle>().tip = text;
             Engine.Frame();
 
-            pickup.SendMessage("OnTriggerEnter", Body(world));
+            pickup.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Engine.Frame();
             Assert.Equal(1f, TapDaqManager.inst.enjoy.unusedCoupons);
             Assert.Null(GameObject.Find("coupon"));
@@ -493,9 +488,9 @@ namespace Tests
 
             collision hint = Engine.Fill(new GameObject("collision").AddComponent<collision>());
             Hide(hint.tips);
-            hint.gameObject.SendMessage("OnTriggerEnter", Body(world));
+            hint.gameObject.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Assert.True(hint.tips.gameObject.activeSelf);
-            hint.gameObject.SendMessage("OnTriggerExit", Body(world));
+            hint.gameObject.SendMessage("OnTriggerExit", DungeonTests.Body(world));
             Assert.False(hint.tips.gameObject.activeSelf);
 
             paneltoshop panels = Engine.Fill(new GameObject("paneltoshop").AddComponent<paneltoshop>());

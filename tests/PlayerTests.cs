@@ -10,11 +10,6 @@ namespace Tests
 
     public class PlayerTests
     {
-        static Collider Body(World world)
-        {
-            return world.player.GetComponent<Collider>();
-        }
-
         static GameObject Panel(World world, string path)
         {
             return world.menu.Find(path).gameObject;
@@ -24,7 +19,7 @@ namespace Tests
         {
             GameObject pickup = GameObject.Instantiate(prefab);
             Engine.Frame();
-            pickup.SendMessage("OnTriggerEnter", Body(world));
+            pickup.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Engine.Frame();
             return pickup;
         }
@@ -55,7 +50,7 @@ namespace Tests
 
         static void Buy(World world, MonoBehaviour pickup)
         {
-            pickup.gameObject.SendMessage("OnTriggerEnter", Body(world));
+            pickup.gameObject.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Panel(world, "Panel/buy").GetComponent<Button>().onClick.Invoke();
             Engine.Frame();
         }
@@ -145,8 +140,8 @@ namespace Tests
 
             GameObject altar = new GameObject("altar");
             altar.AddComponent<shengtan>().buff = new[] { world.buff };
-            altar.SendMessage("OnTriggerEnter", Body(world));
-            altar.SendMessage("OnTriggerEnter", Body(world));
+            altar.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
+            altar.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             GameObject given = Assert.Single(GameObject.FindGameObjectsWithTag("buff"));
             Assert.Equal(world.player.transform.position + new Vector3(1, 0, 1), given.transform.position);
         }
@@ -303,7 +298,7 @@ namespace Tests
             Assert.True(Panel(world, "adreword").activeSelf);
             Assert.Equal("6", Panel(world, "adreword/ad/count").GetComponent<Text>().text);
             Assert.Equal(6, GameObject.FindGameObjectsWithTag("gold").Length);
-            chest.SendMessage("OnTriggerEnter", Body(world));
+            chest.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Assert.Equal(6, GameObject.FindGameObjectsWithTag("gold").Length);
 
             Panel(world, "adreword/Bu").GetComponent<Button>().onClick.Invoke();
@@ -316,7 +311,7 @@ namespace Tests
             boxManager box = gunChest.GetComponent<boxManager>();
             box.isr1 = true;
             box.rate = new[] { 0, 1 };
-            gunChest.SendMessage("OnTriggerEnter", Body(world));
+            gunChest.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Assert.Single(GameObject.FindGameObjectsWithTag("weapon"));
         }
 
@@ -350,12 +345,12 @@ namespace Tests
             Assert.True(Panel(world, "Panel1/img_circle_bg").activeSelf);
             Engine.Run(15.1f);
             Assert.False(Panel(world, "Panel1/img_circle_bg").activeSelf);
-            waiting.SendMessage("OnTriggerEnter", Body(world));
+            waiting.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Assert.Equal(before + 6, GameObject.FindGameObjectsWithTag("gold").Length);
 
             GameObject stall = new GameObject("boxshop");
             boxshop shop = Engine.Fill(stall.AddComponent<boxshop>());
-            stall.SendMessage("OnTriggerEnter", Body(world));
+            stall.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Assert.True(shop.panel.gameObject.activeSelf);
             Assert.False(shop.heathUI.gameObject.activeSelf);
             Assert.False(shop.moveui.gameObject.activeSelf);
@@ -430,9 +425,9 @@ namespace Tests
             Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("boom"), b => b.activeSelf);
             Assert.Null(GameObject.Find("effect(Clone)"));
 
-            caster.SendMessage("OnTriggerEnter", Body(world));
+            caster.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Assert.True(skills.tip.gameObject.activeSelf);
-            caster.SendMessage("OnTriggerExit", Body(world));
+            caster.SendMessage("OnTriggerExit", DungeonTests.Body(world));
             Assert.False(skills.tip.gameObject.activeSelf);
 
             GameObject blast = new GameObject("bigboom");
