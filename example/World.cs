@@ -150,7 +150,7 @@ public class World
         Engine.Frame();
     }
 
-    static GameObject Make(string name, Transform parent, string tag = "Untagged")
+    public static GameObject Make(string name, Transform parent, string tag = "Untagged")
     {
         GameObject go = new GameObject(name);
         go.tag = tag;

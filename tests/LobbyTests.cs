@@ -27,13 +27,6 @@ namespace Tests
             return Enumerable.Range(0, count).Select(i => new Sprite()).ToArray();
         }
 
-        static GameObject Child(string name, Transform parent)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent);
-            return go;
-        }
-
         /// <summary>
         /// The fire trigger's ad look, with one upgrade effect per hero.
         /// </summary>
@@ -52,7 +45,7 @@ namespace Tests
         {
             GameObject go = new GameObject("hero" + layer);
             go.layer = layer;
-            Child("tip (1)", Child("Canvas", go.transform).transform).AddComponent<Text>();
+            World.Make("tip (1)", World.Make("Canvas", go.transform).transform).AddComponent<Text>();
             Playerlevel hero = go.AddComponent<Playerlevel>();
             hero.playerSprite = Sprites(3);
             hero.adloo = ad;
@@ -260,34 +253,38 @@ namespace Tests
         }
 
         /// <summary>
-        /// The leaderboard panel with its row prefab; the board holds 40 players scoring 1000-1039.
+        /// The leaderboard panel; the board holds 40 players scoring 1000-1039.
         /// </summary>
-        static panelRank Board(World world)
+        /// <summary>
+        /// The leaderboard's row prefab, with its gun icon prefab.
+        /// </summary>
+        static listitem Row(World world)
         {
-            GameObject icon = new GameObject("gunicon");
-            icon.transform.SetParent(world.prefabs.transform);
+            GameObject icon = World.Make("gunicon", world.prefabs.transform);
             icon.AddComponent<Image>();
-            Child("picture", icon.transform).AddComponent<Image>();
-            GameObject row = new GameObject("row");
-            row.transform.SetParent(world.prefabs.transform);
-            listitem item = row.AddComponent<listitem>();
+            World.Make("picture", icon.transform).AddComponent<Image>();
+            listitem item = World.Make("row", world.prefabs.transform).AddComponent<listitem>();
             item.guns = Sprites(15);
             item.gunsImage = icon;
-            Engine.Fill(item);
+            return Engine.Fill(item);
+        }
 
+        static panelRank Board(World world)
+        {
+            listitem row = Row(world);
             GameObject go = new GameObject("panelRank");
             go.SetActive(false);
             panelRank rank = go.AddComponent<panelRank>();
-            rank.listItem = row;
+            rank.listItem = row.gameObject;
             rank.gunsUI = Sprites(15);
-            rank.gunsImage = icon;
+            rank.gunsImage = row.gunsImage;
             Engine.Fill(rank);
             foreach (GameObject hero in new[] { rank.p1, rank.p2, rank.p3 })
             {
                 hero.AddComponent<CapsuleCollider>();
             }
             rank.fire.AddComponent<BoxCollider>();
-            Child("Text", rank.loginCircle.transform).AddComponent<Text>();
+            World.Make("Text", rank.loginCircle.transform).AddComponent<Text>();
 
             for (int i = 0; i < 40; i++)
             {
@@ -352,7 +349,7 @@ namespace Tests
         public void ARowShowsRankNameOrIdStagesAndCupsForTheFirstThree()
         {
             World world = new World();
-            GameObject row = Board(world).listItem;
+            GameObject row = Row(world).gameObject;
             foreach (int position in new[] { 1, 2, 3, 4 })
             {
                 listitem item = GameObject.Instantiate(row).GetComponent<listitem>();
@@ -375,10 +372,10 @@ namespace Tests
             GameObject go = new GameObject("zhuanshishop");
             go.SetActive(false);
             zhuanshishop shop = go.AddComponent<zhuanshishop>();
-            shop.zhuanshiCount = Enumerable.Range(0, 5).Select(i => Child("count" + i, go.transform).AddComponent<Text>()).ToArray();
-            shop.btnText = Enumerable.Range(0, 5).Select(i => Child("price" + i, go.transform).AddComponent<Text>()).ToArray();
-            shop.danwei = Enumerable.Range(0, 5).Select(i => Child("unit" + i, go.transform).AddComponent<Text>()).ToArray();
-            shop.btn = Enumerable.Range(0, 5).Select(i => Child("buy" + i, go.transform).AddComponent<Button>()).ToArray();
+            shop.zhuanshiCount = Enumerable.Range(0, 5).Select(i => World.Make("count" + i, go.transform).AddComponent<Text>()).ToArray();
+            shop.btnText = Enumerable.Range(0, 5).Select(i => World.Make("price" + i, go.transform).AddComponent<Text>()).ToArray();
+            shop.danwei = Enumerable.Range(0, 5).Select(i => World.Make("unit" + i, go.transform).AddComponent<Text>()).ToArray();
+            shop.btn = Enumerable.Range(0, 5).Select(i => World.Make("buy" + i, go.transform).AddComponent<Button>()).ToArray();
             Engine.Fill(shop);
             Hide(shop.tip, shop.buytip);
             go.SetActive(true);
@@ -519,7 +516,7 @@ namespace Tests
 
             GameObject gun = new GameObject("shootfire");
             gun.AddComponent<shootfire>();
-            Child("fire", gun.transform).SetActive(false);
+            World.Make("fire", gun.transform).SetActive(false);
             Engine.Frame();
             gun.GetComponent<shootfire>().shoot();
             Assert.True(gun.transform.GetChild(0).gameObject.activeSelf);
