@@ -87,6 +87,18 @@ namespace Tests
             PlayfabManager.rankAroundList.Clear();
         }
 
+        /// <summary>
+        /// One physics step with the right axis held: true when the hero moved.
+        /// </summary>
+        static bool Moves(World world)
+        {
+            float x = world.player.transform.position.x;
+            Input.axes["Horizontal"] = 1;
+            Engine.Frame();
+            Input.axes["Horizontal"] = 0;
+            return world.player.transform.position.x != x;
+        }
+
         [Fact]
         public void NoBestNoLeaderboardAndRevivesByDiamondsOrAdThenBackToTheLobby()
         {
@@ -98,6 +110,7 @@ namespace Tests
             PlayfabManager.getLeaderboardAroud(count => { });
             Assert.Equal(0, PlayfabManager.rankAroundList[0].maxSceneLevel);
             PlayfabManager.rankAroundList.Clear();
+            Assert.False(Moves(world));
 
             DataManager.player.diamond = 150;
             world.gameOver.restarBtn.onClick.Invoke();
@@ -109,17 +122,23 @@ namespace Tests
             Assert.Equal(100, world.health.currentHealth);
             Assert.False(world.gameOver.overPanel.activeSelf);
             Assert.True(world.gameOver.shootpanel.activeSelf);
+            Assert.True(Moves(world));
 
             world.health.currentHealth = 0;
             Engine.Frame();
             Assert.Equal(50, DataManager.player.diamond);
-            world.gameOver.adbutttton.onClick.Invoke();
-            Assert.True(world.gameOver.adpanel.gameObject.activeSelf);
-            world.gameOver.adbtn.onClick.Invoke();
-            Assert.Equal(100, world.health.currentHealth);
-            Assert.False(world.gameOver.overPanel.activeSelf);
 
-            world.gameOver.overpanelbtn.onClick.Invoke();
+            World again = DungeonTests.Enter();
+            again.health.TakeDamage(100);
+            Engine.Frame();
+            again.gameOver.adbutttton.onClick.Invoke();
+            Assert.True(again.gameOver.adpanel.gameObject.activeSelf);
+            again.gameOver.adbtn.onClick.Invoke();
+            Assert.Equal(100, again.health.currentHealth);
+            Assert.False(again.gameOver.overPanel.activeSelf);
+            Assert.True(Moves(again));
+
+            again.gameOver.overpanelbtn.onClick.Invoke();
             Assert.Equal(0, UnityEngine.SceneManagement.SceneManager.loadedIndex);
         }
 

@@ -150,6 +150,7 @@ namespace CompleteProject
             playerHealth.currentHealth = 100;
             playerHealth.healthSlider.value = 100;
             player.GetComponent<Animator>().Play("idle");
+            player.GetComponent<PlayerMovement>().enabled = true;
             overPanel.gameObject.SetActive(false);
             movepanel.gameObject.SetActive(true);
             shootpanel.gameObject.SetActive(true);
@@ -385,6 +386,7 @@ namespace CompleteProject
                 playerHealth.currentHealth = 100;
                 playerHealth.healthSlider.value = 100;
                 player.GetComponent<Animator>().Play("idle");
+                player.GetComponent<PlayerMovement>().enabled = true;
                 overPanel.gameObject.SetActive(false);
                 movepanel.gameObject.SetActive(true);
                 shootpanel.gameObject.SetActive(true);
