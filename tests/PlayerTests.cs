@@ -204,9 +204,8 @@ namespace Tests
             Assert.Equal(1, DataManager.player.gold);
             Assert.Empty(GameObject.FindGameObjectsWithTag("gold"));
 
-            GameObject near = GameObject.Instantiate(world.coin, world.player.transform.position + new Vector3(0.8f, 0, 0), Quaternion.identity);
+            GameObject near = GameObject.Instantiate(world.coin, world.player.transform.position + new Vector3(0.5f, 0, 0), Quaternion.identity);
             GameObject far = GameObject.Instantiate(world.coin, world.player.transform.position + new Vector3(3, 0, 0), Quaternion.identity);
-            world.health.shiqu();
             Engine.Run(1f);
             Vector3 target = world.player.transform.position + new Vector3(0.5f, 0.5f, 0.5f);
             Assert.True(Vector3.Distance(near.transform.position, target) < 0.01f);

@@ -130,6 +130,7 @@ namespace CompleteProject
             damaged = false;
             goldtext.text = DataManager.player.gold.ToString();
             bloomcount.text = healthSlider.value.ToString();
+            shiqu();
             
             if (tip.gameObject.activeSelf)
             {
