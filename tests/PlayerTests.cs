@@ -269,7 +269,7 @@ namespace Tests
             World world = DungeonTests.Enter();
             gunmanager guns = GameObject.Find("gameRoot/gunmanager").GetComponent<gunmanager>();
             Text tip = world.player.transform.Find("Canvas/tip").GetComponent<Text>();
-            Weapon_B_c rifle = Pickup<Weapon_B_c>(30);
+            Weapon_B_w rifle = Pickup<Weapon_B_w>(30);
             DataManager.player.gold = 20;
             Buy(world, rifle);
             Assert.True(tip.gameObject.activeSelf);
@@ -278,21 +278,22 @@ namespace Tests
             DataManager.player.gold = 50;
             Buy(world, rifle);
             Assert.Equal(20, DataManager.player.gold);
-            Assert.Equal(new[] { 1 }, DataManager.player.gunsId);
-            Assert.Equal(guntype.buGun_c, guns.guntype);
-            Assert.Equal("gun1(Clone)", world.player.transform.Find("gunpoint").GetChild(0).gameObject.name);
-            Assert.Null(GameObject.Find("Weapon_B_c"));
+            Assert.Equal(new[] { 3 }, DataManager.player.gunsId);
+            Assert.Equal(guntype.buGun_w, guns.guntype);
+            Assert.Equal("gun3(Clone)", world.player.transform.Find("gunpoint").GetChild(0).gameObject.name);
+            Assert.Null(GameObject.Find("Weapon_B_w"));
 
             Buy(world, Pickup<Weapon_j_b>(10));
-            Assert.Equal(new[] { 1, 10 }, DataManager.player.gunsId);
+            Assert.Equal(10, DataManager.player.gold);
+            Assert.Equal(new[] { 3, 10 }, DataManager.player.gunsId);
             GameObject beam = world.player.transform.Find("gunpoint_j/Eff-Bullet-J-01(Clone)").gameObject;
             Assert.False(beam.activeSelf);
             Assert.Equal(guntype.lasergun_b, guns.guntype);
 
-            Weapon_B_c again = Pickup<Weapon_B_c>(0);
+            Weapon_B_w again = Pickup<Weapon_B_w>(0);
             Buy(world, again);
             Assert.Equal("已经有这把枪了", tip.text);
-            Assert.Equal(new[] { 1, 10 }, DataManager.player.gunsId);
+            Assert.Equal(new[] { 3, 10 }, DataManager.player.gunsId);
         }
 
         [Fact]
@@ -303,6 +304,7 @@ namespace Tests
             DataManager.player.currentGunsId = 2;
             DataManager.player.gold = 100;
             Buy(world, Pickup<Weapon_B_c>(30));
+            Assert.Equal(70, DataManager.player.gold);
             Assert.Equal(new[] { 0, 3, 1 }, DataManager.player.gunsId);
             Assert.Equal(1, DataManager.player.currentGunsId);
             Assert.Equal("gun1(Clone)", world.player.transform.Find("gunpoint").GetChild(0).gameObject.name);

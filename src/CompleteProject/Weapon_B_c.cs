@@ -92,6 +92,7 @@ namespace CompleteProject
                     DataManager.player.currentGunsId = 1;
                     gunmanager.guntype = guntype.buGun_c;
                     gunmanager.item(guntype.buGun_c);
+                    playerh.goldCount -= price;
                     // Destroying the pickup ends its trigger callbacks, so it cannot be bought
                     // twice.
                     Destroy(this.gameObject);

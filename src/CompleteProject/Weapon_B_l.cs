@@ -71,6 +71,7 @@ namespace CompleteProject
                         // Unlike the other pickups, this one hides the buy button only when the
                         // purchase goes through.
                         buy.gameObject.SetActive(false);
+                        playerh.goldCount -= price;
                         Destroy(this.gameObject);
                     }
                 }
@@ -84,6 +85,7 @@ namespace CompleteProject
                     gunmanager.guntype = guntype.buGun_b;
                     gunmanager.item(guntype.buGun_b);
                     buy.gameObject.SetActive(false);
+                    playerh.goldCount -= price;
                     Destroy(this.gameObject);
                 }
             }

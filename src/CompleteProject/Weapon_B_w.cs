@@ -76,6 +76,7 @@ namespace CompleteProject
                         // receives 4 while gunsId receives 3.
                         gunmanager.playergun.Add(4);
                         buy.gameObject.SetActive(false);
+                        playerh.goldCount -= price;
                         Destroy(this.gameObject);
                     }
                 }
@@ -89,6 +90,7 @@ namespace CompleteProject
                     gunmanager.guntype = guntype.buGun_w;
                     gunmanager.item(guntype.buGun_w);
                     buy.gameObject.SetActive(false);
+                    playerh.goldCount -= price;
                     // Destroying the pickup stops further triggers and purchases.
                     Destroy(this.gameObject);
                 }

@@ -75,6 +75,7 @@ namespace CompleteProject
                         // playergun uses its own numbering: it receives 5 while gunsId receives 4.
                         gunmanager.playergun.Add(5);
                         buy.gameObject.SetActive(false);
+                        playerh.goldCount -= price;
                         Destroy(this.gameObject);
                     }
                 }
@@ -88,6 +89,7 @@ namespace CompleteProject
                     gunmanager.guntype = guntype.buGun_z;
                     gunmanager.item(guntype.buGun_z);
                     buy.gameObject.SetActive(false);
+                    playerh.goldCount -= price;
                     Destroy(this.gameObject);
                 }
             }

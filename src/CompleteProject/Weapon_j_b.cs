@@ -75,6 +75,7 @@ namespace CompleteProject
                         DataManager.player.gunsId.Add(10);
                         DataManager.player.currentGunsId = 10;
                         buy.gameObject.SetActive(false);
+                        playerh.goldCount -= price;
                         Destroy(this.gameObject);
                     }
                 }
@@ -88,6 +89,7 @@ namespace CompleteProject
                     gunmanager.guntype = guntype.lasergun_b;
                     gunmanager.item(guntype.lasergun_b);
                     buy.gameObject.SetActive(false);
+                    playerh.goldCount -= price;
                     // Destroying the pickup prevents a second purchase.
                     Destroy(this.gameObject);
                 }

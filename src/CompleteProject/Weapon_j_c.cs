@@ -73,6 +73,7 @@ namespace CompleteProject
                         DataManager.player.gunsId.Add(11);
                         DataManager.player.currentGunsId = 11;
                         buy.gameObject.SetActive(false);
+                        playerh.goldCount -= price;
                         Destroy(this.gameObject);
                     }
                 }
@@ -86,6 +87,7 @@ namespace CompleteProject
                     gunmanager.guntype = guntype.lasergun_c;
                     gunmanager.item(guntype.lasergun_c);
                     buy.gameObject.SetActive(false);
+                    playerh.goldCount -= price;
                     // The pickup is removed so it cannot be bought again.
                     Destroy(this.gameObject);
                 }

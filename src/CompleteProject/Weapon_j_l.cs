@@ -72,6 +72,7 @@ namespace CompleteProject
                         DataManager.player.gunsId.Add(12);
                         DataManager.player.currentGunsId = 12;
                         buy.gameObject.SetActive(false);
+                        playerh.goldCount -= price;
                         // Destroying the pickup stops it from being bought again.
                         Destroy(gameObject);
                     }
@@ -85,6 +86,7 @@ namespace CompleteProject
                     gunmanager.guntype = guntype.lasergun_g;
                     gunmanager.item(guntype.lasergun_g);
                     buy.gameObject.SetActive(false);
+                    playerh.goldCount -= price;
                     Destroy(gameObject);
                 }
 

@@ -73,6 +73,7 @@ namespace CompleteProject
                         DataManager.player.gunsId.Add(13);
                         DataManager.player.currentGunsId = 13;
                         buy.gameObject.SetActive(false);
+                        playerh.goldCount -= price;
                         // Destroying the pickup stops it from being bought again.
                         Destroy(gameObject);
                     }
@@ -87,6 +88,7 @@ namespace CompleteProject
                     gunmanager.guntype = guntype.lasergun_w;
                     gunmanager.item(guntype.lasergun_w);
                     buy.gameObject.SetActive(false);
+                    playerh.goldCount -= price;
                     Destroy(gameObject);
                 }
 

@@ -74,6 +74,7 @@ namespace CompleteProject
                         DataManager.player.gunsId.Add(14);
                         DataManager.player.currentGunsId = 14;
                         buy.gameObject.SetActive(false);
+                        playerh.goldCount -= price;
                         // Destroying the pickup stops it from being bought again.
                         Destroy(gameObject);
                     }
@@ -87,6 +88,7 @@ namespace CompleteProject
                     gunmanager.guntype = guntype.lasergun_z;
                     gunmanager.item(guntype.lasergun_z);
                     buy.gameObject.SetActive(false);
+                    playerh.goldCount -= price;
                     Destroy(gameObject);
                 }
 
