@@ -226,6 +226,7 @@ namespace Tests
 
             DataManager.player.gold = 60;
             world.health.TakeDamage(40);
+            Pickup<Weapon_B_w>(30).gameObject.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             world.player.SendMessage("OnTriggerEnter", bottle.GetComponent<Collider>());
             Assert.True(buy.activeSelf);
             buy.GetComponent<Button>().onClick.Invoke();

@@ -448,6 +448,8 @@ namespace CompleteProject
             {
                 type = 1;
                 buy.gameObject.SetActive(true);
+                buy.onClick.RemoveAllListeners();
+                buy.onClick.AddListener(BuyBtn);
                 shop.instance.name1 = true;
                 
             }
@@ -455,6 +457,8 @@ namespace CompleteProject
             {
                 type = 2;
                 buy.gameObject.SetActive(true);
+                buy.onClick.RemoveAllListeners();
+                buy.onClick.AddListener(BuyBtn);
                 shop.instance.name2 = true;
             }
         }
