@@ -315,6 +315,7 @@ namespace Tests
         public void AChestOpensOnceDropsItsRewardAndGoesWhenClosed()
         {
             World world = DungeonTests.Enter();
+            GameObject unopened = GameObject.Instantiate(world.chest);
             GameObject chest = Touch(world, world.chest);
             Assert.True(Panel(world, "adreword").activeSelf);
             Assert.Equal("6", Panel(world, "adreword/ad/count").GetComponent<Text>().text);
@@ -325,7 +326,7 @@ namespace Tests
             Panel(world, "adreword/Bu").GetComponent<Button>().onClick.Invoke();
             Engine.Frame();
             Assert.False(Panel(world, "adreword").activeSelf);
-            Assert.Empty(GameObject.FindGameObjectsWithTag("box"));
+            Assert.Equal(new[] { unopened }, GameObject.FindGameObjectsWithTag("box"));
 
             GameObject gunChest = GameObject.Instantiate(world.chest);
             Engine.Frame();

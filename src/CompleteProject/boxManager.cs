@@ -80,7 +80,6 @@ namespace CompleteProject
             rate = new int[8] { 300, 10, 10, 20, 10, 5,3,1};
             rate2 = new int[8] { 300, 10, 10, 10, 20, 10, 5, 3 };
             rate3= new int[8] { 300, 10, 10, 5, 10, 20, 10, 5 };
-            adrewbtn.onClick.AddListener(add);
         }
         T[] ListToArry<T>(IList<T> sList)
         {
@@ -198,6 +197,8 @@ namespace CompleteProject
         {
             adrewordPanel.SetActive(true);
             adrewbtn.gameObject.SetActive(true);
+            adrewbtn.onClick.RemoveAllListeners();
+            adrewbtn.onClick.AddListener(add);
             int a1 = 0;
             if (isr1)
             {
