@@ -411,6 +411,15 @@ namespace Tests
             Assert.Equal(0f, fire.j_slider.value);
             Engine.Run(1f);
             Assert.Equal(10f, fire.j_slider.value);
+
+            guns.guntype = guntype.lasergun_c;
+            fire.j_slider.value = 0;
+            fire.OnPointerDown(new PointerEventData());
+            for (int frame = 0; frame < 50; frame++)
+            {
+                Engine.Frame();
+                Assert.False(beam.activeSelf);
+            }
         }
 
         [Fact]

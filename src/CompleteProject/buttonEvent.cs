@@ -25,21 +25,16 @@ namespace CompleteProject
             shootPoint = GameObject.Find("Player/gunpoint_j").transform;
 
         }
-        /// <summary>
-        /// The &amp;&amp; binds only to the lasergun_g test, so the energy check applies to that
-        /// gun alone.
-        /// </summary>
         public void OnPointerDown(PointerEventData eventData)
         {
             isshoot = true;
             player.GetComponent<Animator>().SetBool("isa", true);
-            if (gun.guntype == guntype.lasergun_b|| gun.guntype == guntype.lasergun_c || gun.guntype == guntype.lasergun_w || gun.guntype == guntype.lasergun_z || gun.guntype == guntype.lasergun_g&&j_slider.value>0)
+            if ((gun.guntype == guntype.lasergun_b|| gun.guntype == guntype.lasergun_c || gun.guntype == guntype.lasergun_w || gun.guntype == guntype.lasergun_z || gun.guntype == guntype.lasergun_g)&&j_slider.value>0)
             {
                 // The beam is looked up by its clone name under the gun point; if it isn't there,
                 // Find returns null and the next lines throw.
                 GO = shootPoint.transform.Find("Eff-Bullet-J-01(Clone)").gameObject;
-                // The beam turns on 0.2s after press. If the gauge is already 0, it is hidden at
-                // once, but timeEvent re-enables it.
+                // The beam turns on 0.2s after press.
                 Invoke("timeEvent", 0.2f);
                 GO.GetComponent<shoot>().OneShot = true;
                 if(j_slider.value==0)
