@@ -43,6 +43,25 @@ namespace Tests
         }
 
         /// <summary>
+        /// Kills the rest of the first room's wave, the player beside each enemy, and sends the
+        /// next wave from a pool of the dead topped up to five: three or more of them come back.
+        /// </summary>
+        static List<EnemyHealth> NextWave(World world)
+        {
+            EnemyManager room = Room(1);
+            foreach (EnemyHealth enemy in Wave(room))
+            {
+                enemy.gameObject.SendMessage("OnTriggerEnter", Body(world));
+                enemy.TakeDamage(100, enemy.transform.position);
+            }
+            Engine.Run(2.1f);
+            List<GameObject> dead = world.scenes.allenemys.Where(e => e.GetComponent<EnemyHealth>().isDead).ToList();
+            world.scenes.allenemys = dead.Concat(world.scenes.allenemys.Except(dead)).Take(5).ToList();
+            room.InIts();
+            return dead.Where(e => e.activeSelf).Select(e => e.GetComponent<EnemyHealth>()).ToList();
+        }
+
+        /// <summary>
         /// A room cloned and registered the way sceneceManager does it, on the given layer.
         /// </summary>
         static EnemyManager Build(World world, int layer)
@@ -200,10 +219,19 @@ namespace Tests
             Assert.False(enemy.GetComponent<NavMeshAgent>().enabled);
             Assert.True(enemy.GetComponent<Rigidbody>().isKinematic);
 
-            Engine.Run(2.1f);
+            float height = enemy.transform.position.y;
+            Engine.Run(1f);
+            Assert.Equal(height - 2.5f, enemy.transform.position.y, 3);
+            Engine.Run(1.1f);
             Assert.False(enemy.gameObject.activeSelf);
             Assert.Contains(enemy.gameObject, world.scenes.allenemys);
             Assert.False(enemy.GetComponent<Rigidbody>().isKinematic);
+
+            List<EnemyHealth> back = NextWave(world);
+            Assert.NotEmpty(back);
+            float[] heights = back.Select(e => e.transform.position.y).ToArray();
+            Engine.Run(1f);
+            Assert.Equal(heights, back.Select(e => e.transform.position.y));
         }
 
         [Fact]

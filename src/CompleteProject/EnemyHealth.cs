@@ -58,6 +58,14 @@ namespace CompleteProject
             instance = this;
             scencemanager = GameObject.Find("gameRoot/scenceMannager").GetComponent<sceneceManager>();
         }
+        // A dead enemy sinks at sinkSpeed until it goes back to the pool.
+        void Update()
+        {
+            if (isSinking)
+            {
+                transform.position = transform.position - new Vector3(0f, sinkSpeed * Time.deltaTime, 0f);
+            }
+        }
         //将list 转换为数组
         T[] ListToArry<T>(IList<T> sList)
         {
@@ -161,6 +169,7 @@ namespace CompleteProject
         void enemydeat()
         {
             gameObject.SetActive(false);
+            isSinking = false;
             // The enemy rejoins the pool so creatTest can reuse it. The Rigidbody is made
             // non-kinematic again for reuse.
             scencemanager.allenemys.Add(gameObject);
