@@ -248,6 +248,10 @@ namespace Tests
             enemy.gameObject.SendMessage("OnTriggerExit", Body(world));
             Engine.Run(2f);
             Assert.Equal(90, world.health.currentHealth);
+
+            Assert.NotEmpty(NextWave(world));
+            Engine.Run(2f);
+            Assert.Equal(90, world.health.currentHealth);
         }
 
         [Fact]

@@ -106,6 +106,8 @@ namespace CompleteProject
                     // The agent is turned back on here because the stage-change cleanup in
                     // GameOverManager disables agents when it returns enemies to the pool.
                     scencemanager.allenemys[l].GetComponent<NavMeshAgent>().enabled = true;
+                    // Going back to the pool sends no exit message, so the player's range is cleared.
+                    scencemanager.allenemys[l].GetComponent<EnemyAttack>().playerInRange = false;
                     if (scencemanager.allenemys[l].GetComponent<enemyshoot>().enabled)
                     {
                         scencemanager.allenemys[l].GetComponent<enemyshoot>().shootPS();
