@@ -110,8 +110,8 @@ public class World
         pool.bullesCount = 20;
         scenes = Engine.Fill(Make("scenceMannager", gameRoot.transform).AddComponent<sceneceManager>());
         scenes.allscrnce = new[] { room };
-        // Three kinds of enemy, all the same blank one.
-        scenes.allenemy = new[] { enemy, enemy, enemy };
+        // Four kinds of enemy, all the same blank one.
+        scenes.allenemy = new[] { enemy, enemy, enemy, enemy };
         // Room points 20 apart on a 5 x 5 grid; the start point comes first.
         List<Transform> points = new List<Transform>();
         for (int i = 0; i < 25; i++)

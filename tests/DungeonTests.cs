@@ -15,7 +15,11 @@ namespace Tests
         /// </summary>
         internal static World Enter()
         {
-            World world = new World();
+            return Enter(new World());
+        }
+
+        static World Enter(World world)
+        {
             world.walkthrough.fourbtn.onClick.Invoke();
             world.entrance.gameObject.SendMessage("OnTriggerStay", Body(world));
             Engine.Frame();
@@ -90,7 +94,7 @@ namespace Tests
             Assert.False(world.entrance.first.gameObject.activeSelf);
             Assert.True(world.gameOver.isplaying);
             Assert.Equal(100, world.health.currentHealth);
-            Assert.Equal(12, world.scenes.allenemys.Count);
+            Assert.Equal(16, world.scenes.allenemys.Count);
             Assert.All(world.scenes.allenemys, e => Assert.False(e.activeSelf));
             Scene first = Assert.Single(Globe.hx.Values);
             EnemyManager room = Room(first.id);
@@ -137,7 +141,7 @@ namespace Tests
             List<EnemyHealth> wave = Wave(room);
             Assert.InRange(room.sc.enemyCount, 4, 5);
             Assert.Equal(room.sc.enemyCount, wave.Count);
-            Assert.Equal(12 - wave.Count, world.scenes.allenemys.Count);
+            Assert.Equal(16 - wave.Count, world.scenes.allenemys.Count);
             Assert.False(Door(room).activeSelf);
 
             room.gameObject.SendMessage("OnTriggerEnter", Body(world));
@@ -257,7 +261,13 @@ namespace Tests
         [Fact]
         public void ShootersFireSingleSpreadAndBurstBulletsThatFlyAndHurtThePlayer()
         {
-            World world = Enter();
+            World world = new World();
+            enemyshoot kind = world.enemy.GetComponent<enemyshoot>();
+            kind.enabled = kind.isshoot = true;
+            kind.speed = 4;
+            kind.shoottime = 5;
+            Enter(world);
+            Assert.Equal(Room(1).sc.enemyCount, GameObject.FindGameObjectsWithTag("enemyboom").Length);
             for (int mode = 0; mode < 3; mode++)
             {
                 GameObject enemy = GameObject.Instantiate(world.enemy);
@@ -265,12 +275,8 @@ namespace Tests
                 new GameObject("left").transform.SetParent(point);
                 new GameObject("right").transform.SetParent(point);
                 enemyshoot gun = enemy.GetComponent<enemyshoot>();
-                gun.enabled = true;
-                gun.isshoot = true;
                 gun.issandan = mode == 1;
                 gun.islianfagun = mode == 2;
-                gun.speed = 4;
-                gun.shoottime = 5;
                 int before = GameObject.FindGameObjectsWithTag("enemyboom").Length;
                 Engine.Frame();
                 gun.shootPS();
@@ -313,7 +319,7 @@ namespace Tests
             }
             Assert.DoesNotContain(old.gameObject, GameObject.FindGameObjectsWithTag("floor"));
             Assert.All(alive, e => Assert.Contains(e.gameObject, world.scenes.allenemys));
-            Assert.Equal(12, world.scenes.allenemys.Count);
+            Assert.Equal(16, world.scenes.allenemys.Count);
             Assert.Equal(13, Room(1).gameObject.layer);
             Assert.Single(Globe.hx);
             Assert.Equal(2, world.gameOver.screening);
