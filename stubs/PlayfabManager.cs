@@ -1,10 +1,11 @@
 // Stands in for the game's online backend (sign-in, title data, leaderboard), a service that can't
 // be had here. The player is signed in with a local id, the title data comes from titledata.json
-// and the leaderboard is kept in memory.
+// and the leaderboard is kept in memory, answering on a later frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
+using UnityEngine;
 
 public static class PlayfabManager
 {
@@ -75,24 +76,50 @@ public static class PlayfabManager
     }
 
     /// <summary>
-    /// Puts up to 20 entries from start, in rank order, into rankList.
+    /// Answers a request on a later frame, as the backend answers after the call returns.
     /// </summary>
-    public static void getLeaderboard(Action<int> done, int start)
+    class Reply : MonoBehaviour
     {
-        List<RankEntry> ranked = Ranked();
-        int count = Math.Max(0, Math.Min(20, ranked.Count - start));
-        rankList.AddRange(ranked.GetRange(Math.Min(start, ranked.Count), count));
-        done(count);
+        public Action answer;
+
+        void Update()
+        {
+            answer();
+            Destroy(gameObject);
+        }
+    }
+
+    static void Later(Action answer)
+    {
+        new GameObject("PlayfabReply").AddComponent<Reply>().answer = answer;
     }
 
     /// <summary>
-    /// Puts the player's own entry first into rankAroundList; unranked, it comes last with 0.
+    /// Puts up to 20 entries from start, in rank order, into rankList, on a later frame.
+    /// </summary>
+    public static void getLeaderboard(Action<int> done, int start)
+    {
+        Later(() =>
+        {
+            List<RankEntry> ranked = Ranked();
+            int count = Math.Max(0, Math.Min(20, ranked.Count - start));
+            rankList.AddRange(ranked.GetRange(Math.Min(start, ranked.Count), count));
+            done(count);
+        });
+    }
+
+    /// <summary>
+    /// Puts the player's own entry first into rankAroundList, on a later frame; unranked, it comes
+    /// last with 0.
     /// </summary>
     public static void getLeaderboardAroud(Action<int> done)
     {
-        List<RankEntry> ranked = Ranked();
-        RankEntry own = ranked.Find(e => e.playfabId == playerId);
-        rankAroundList.Add(own ?? new RankEntry { position = ranked.Count, playfabId = playerId, name = DataManager.rankData.name });
-        done(rankAroundList.Count);
+        Later(() =>
+        {
+            List<RankEntry> ranked = Ranked();
+            RankEntry own = ranked.Find(e => e.playfabId == playerId);
+            rankAroundList.Add(own ?? new RankEntry { position = ranked.Count, playfabId = playerId, name = DataManager.rankData.name });
+            done(rankAroundList.Count);
+        });
     }
 }

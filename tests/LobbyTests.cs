@@ -253,9 +253,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// The leaderboard panel; the board holds 40 players scoring 1000-1039.
-        /// </summary>
-        /// <summary>
         /// The leaderboard's row prefab, with its gun icon prefab.
         /// </summary>
         static listitem Row(World world)
@@ -269,6 +266,9 @@ namespace Tests
             return Engine.Fill(item);
         }
 
+        /// <summary>
+        /// The leaderboard panel; the board holds 45 players scoring 1000-1044.
+        /// </summary>
         static panelRank Board(World world)
         {
             listitem row = Row(world);
@@ -286,11 +286,11 @@ namespace Tests
             rank.fire.AddComponent<BoxCollider>();
             World.Make("Text", rank.loginCircle.transform).AddComponent<Text>();
 
-            for (int i = 0; i < 40; i++)
+            for (int i = 0; i < 45; i++)
             {
                 PlayfabManager.playerId = "player" + i;
                 DataManager.rankData.name = i % 2 == 0 ? "p" + i : null;
-                DataManager.rankData.guns = i == 39 ? new List<int> { 0, 12 } : new List<int>();
+                DataManager.rankData.guns = i == 43 ? new List<int> { 0, 12 } : new List<int>();
                 PlayfabManager.SendUserStatistics(new Dictionary<string, int> { { "maxPasses", 1000 + i } });
             }
             PlayfabManager.playerId = "player25";
@@ -302,6 +302,18 @@ namespace Tests
             return cell(rank.grid.GetChild(row).GetComponent<listitem>());
         }
 
+        /// <summary>
+        /// An upward drag over the list, then the frame that brings the board's answer.
+        /// </summary>
+        static void Drag(panelRank rank)
+        {
+            Event.current = new Event { type = EventType.MouseDown, mousePosition = new Vector2(0, 100) };
+            rank.gameObject.SendMessage("OnGUI");
+            Event.current = new Event { type = EventType.MouseDrag, mousePosition = new Vector2(0, 50) };
+            rank.gameObject.SendMessage("OnGUI");
+            Engine.Frame();
+        }
+
         [Fact]
         public void TheLeaderboardShowsPagesOfTwentyThePlayerAndClearsOnClose()
         {
@@ -309,31 +321,33 @@ namespace Tests
             panelRank rank = Board(world);
 
             rank.tocken();
+            Engine.Frame();
             Assert.True(rank.gameObject.activeSelf);
             Assert.False(rank.fire.GetComponent<BoxCollider>().enabled);
             Assert.Equal(20, rank.grid.childCount);
             Assert.Equal("1", Cell(rank, 0, r => r.list).text);
-            Assert.Equal("player39", Cell(rank, 0, r => r.ID).text);
-            Assert.Equal("p38", Cell(rank, 1, r => r.ID).text);
-            Assert.Equal("207", Cell(rank, 0, r => r.bigstage).text);
-            Assert.Equal("4", Cell(rank, 0, r => r.smallstage).text);
-            Assert.Equal(2, rank.grid.GetChild(0).GetComponent<listitem>().pos.childCount);
+            Assert.Equal("p44", Cell(rank, 0, r => r.ID).text);
+            Assert.Equal("player43", Cell(rank, 1, r => r.ID).text);
+            Assert.Equal("208", Cell(rank, 1, r => r.bigstage).text);
+            Assert.Equal("3", Cell(rank, 1, r => r.smallstage).text);
+            Assert.Equal(2, rank.grid.GetChild(1).GetComponent<listitem>().pos.childCount);
             Assert.False(rank.isonelist);
 
             Engine.Run(2.1f);
-            Assert.Equal("15", rank.level.text);
+            Assert.Equal("20", rank.level.text);
             Assert.Equal("player25", rank.names.text);
             Assert.Equal("205", rank.bigstate.text);
 
             rank.listitem[9].position = new Vector3(0, 2, 0);
-            Event.current = new Event { type = EventType.MouseDown, mousePosition = new Vector2(0, 100) };
-            rank.gameObject.SendMessage("OnGUI");
-            Event.current = new Event { type = EventType.MouseDrag, mousePosition = new Vector2(0, 50) };
-            rank.gameObject.SendMessage("OnGUI");
+            Drag(rank);
             Assert.Equal(40, rank.grid.childCount);
             Assert.Equal("21", Cell(rank, 20, r => r.list).text);
             Assert.False(rank.istwolist);
             Assert.Equal(2, rank.timer);
+            rank.listitem[29].position = new Vector3(0, 2, 0);
+            Drag(rank);
+            Assert.Equal("45", Cell(rank, 44, r => r.list).text);
+            Assert.Equal("p0", Cell(rank, 44, r => r.ID).text);
 
             rank.btn.onClick.Invoke();
             Engine.Frame();

@@ -83,6 +83,7 @@ namespace Tests
             Assert.True(DataManager.player.gameover);
             Assert.Contains("\"diamond\":4", PlayerPrefs.GetString("player"));
             PlayfabManager.getLeaderboardAroud(count => { });
+            Engine.Frame();
             Assert.Equal(6, PlayfabManager.rankAroundList[0].maxSceneLevel);
             PlayfabManager.rankAroundList.Clear();
         }
@@ -108,6 +109,7 @@ namespace Tests
             world.health.TakeDamage(100);
             Engine.Frame();
             PlayfabManager.getLeaderboardAroud(count => { });
+            Engine.Frame();
             Assert.Equal(0, PlayfabManager.rankAroundList[0].maxSceneLevel);
             PlayfabManager.rankAroundList.Clear();
             Assert.False(Moves(world));
