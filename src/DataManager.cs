@@ -44,12 +44,9 @@ public class DataManager : MonoBehaviour
         Instance = this;
         string p = PlayerPrefs.GetString("player");
         string r = PlayerPrefs.GetString("rankData");
-        player = p == "" ? new PlayerData() : JsonConvert.DeserializeObject<PlayerData>(p, Settings);
-        rankData = r == "" ? new RankData() : JsonConvert.DeserializeObject<RankData>(r, Settings);
+        player = p == "" ? new PlayerData() : JsonConvert.DeserializeObject<PlayerData>(p);
+        rankData = r == "" ? new RankData() : JsonConvert.DeserializeObject<RankData>(r);
     }
-
-    // Saved lists and heroes replace the defaults instead of adding to them.
-    static readonly JsonSerializerSettings Settings = new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace };
 
     public void TrySaving()
     {

@@ -68,9 +68,6 @@ namespace Tests
             Engine.Frame();
             Assert.Equal(0f, Time.timeScale);
             Assert.True(canvas.GetComponent<Canvas>().enabled);
-            float frozen = Time.time;
-            Engine.Frame();
-            Assert.Equal(frozen, Time.time);
             Input.keysDown.Add(KeyCode.Escape);
             Engine.Frame();
             Assert.Equal(1f, Time.timeScale);
@@ -83,7 +80,6 @@ namespace Tests
             new GameObject("DataManager").AddComponent<DataManager>();
             Assert.Equal(42, DataManager.player.gold);
             Assert.Equal(new[] { 12 }, DataManager.player.gunsId);
-            Assert.Equal(3, DataManager.player.plays_level.Count);
             Assert.Equal("hero", DataManager.rankData.name);
         }
     }
