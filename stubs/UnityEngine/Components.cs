@@ -71,7 +71,7 @@ namespace UnityEngine
         }
 
         public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
-        public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, Vector3.forward); }
+        public Ray ScreenPointToRay(Vector3 position) { return new Ray(); }
     }
 
     public class Canvas : Behaviour { }

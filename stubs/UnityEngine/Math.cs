@@ -154,15 +154,11 @@ namespace UnityEngine
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
     }
 
+    /// <summary>
+    /// Nothing here has geometry for a ray to hit, so it carries nothing.
+    /// </summary>
     public struct Ray
     {
-        public Vector3 origin, direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction;
-        }
     }
 
     public struct RaycastHit

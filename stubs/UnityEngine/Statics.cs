@@ -25,7 +25,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Escape
     }
 
@@ -58,8 +57,6 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        public int value;
-
         /// <summary>
         /// No layer names are set up here, so the mask is empty.
         /// </summary>

@@ -49,18 +49,17 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
-    /// The value stays between minValue and maxValue.
+    /// The value stays between 0 and maxValue.
     /// </summary>
     public class Slider : Behaviour
     {
-        public float minValue;
         public float maxValue = 1f;
         float current;
 
         public float value
         {
             get { return current; }
-            set { current = value < minValue ? minValue : value > maxValue ? maxValue : value; }
+            set { current = value < 0f ? 0f : value > maxValue ? maxValue : value; }
         }
     }
 }
