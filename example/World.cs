@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public class World
 {
-    public GameObject player, prefabs, room, enemy, bullet, effect, coin, buff, chest, boss, bossDoor, enemyBullet;
+    public GameObject player, prefabs, room, enemy, bullet, coin, buff, chest, bossDoor;
     public PlayerHealth health;
     public GameOverManager gameOver;
     public nawplayer walkthrough;
@@ -46,12 +46,13 @@ public class World
         Make("buy", panel).AddComponent<Button>();
         Make("skill3", panel);
         Make("grid", Make("jinengliebiao", panel).transform);
-        Make("img_circle_bg", Make("Panel1", menu).transform);
+        Hide(Make("img_circle_bg", Make("Panel1", menu).transform).transform);
         Transform reward = Make("adreword", menu).transform;
         Transform ad = Make("ad", reward).transform;
         Make("count", ad).AddComponent<Text>();
         Make("Text", ad).AddComponent<Text>();
         Make("Bu", reward).AddComponent<Button>();
+        Hide(reward);
         Transform boxImage = Make("boximage", Make("adpanel", menu).transform).transform;
         Make("look", boxImage).AddComponent<Button>();
         Make("back", boxImage).AddComponent<Button>();
@@ -66,32 +67,30 @@ public class World
         Make("gunpoint", player.transform);
         Make("gunpoint_j", player.transform);
         Transform canvas = Make("Canvas", player.transform).transform;
-        Make("tip", canvas).AddComponent<Text>();
-        Make("tip (1)", canvas).AddComponent<Text>();
         GameObject gun = Make("gun", player.transform);
         Engine.Fill(gun.AddComponent<PlayerShooting>());
         Make("flash", gun.transform);
         health = Engine.Fill(player.AddComponent<PlayerHealth>());
+        Hide(health.tip, Make("tip", canvas).AddComponent<Text>());
         health.healthSlider.maxValue = 100;
         health.skill = Make("skill", prefabs.transform);
         health.skill.AddComponent<Image>();
         Make("Text", health.skill.transform).AddComponent<Text>();
         player.AddComponent<PlayerMovement>();
 
-        effect = Make("effect", prefabs.transform);
         bullet = Prefab("bullet", "boom", typeof(Rigidbody), typeof(SphereCollider));
-        bullet.AddComponent<boom>().texiao = effect;
-        enemyBullet = Prefab("enemyBullet", "enemyboom", typeof(enemyShoot1), typeof(SphereCollider));
+        bullet.AddComponent<boom>().texiao = Make("effect", prefabs.transform);
         coin = Prefab("coin", "gold", typeof(goldMove), typeof(SphereCollider));
         buff = Prefab("buff", "buff", typeof(SphereCollider));
         buff.AddComponent<OntriggerPlayer>().type = ItemType.AttackCount15;
-        enemy = Enemy("enemy", "enemy");
-        boss = Enemy("boss", "boss");
+        GameObject enemyBullet = Prefab("enemyBullet", "enemyboom", typeof(enemyShoot1), typeof(SphereCollider));
+        enemy = Enemy("enemy", "enemy", enemyBullet);
+        GameObject boss = Enemy("boss", "boss", enemyBullet);
         bossDoor = Prefab("bossdoor", "Untagged", typeof(BoxCollider));
         Engine.Fill(bossDoor.AddComponent<chuansongdoor>());
         chest = Prefab("chest", "box", typeof(Animator), typeof(BoxCollider));
         chest.AddComponent<boxManager>().allbuff = new[] { coin, Prefab("gunpickup", "weapon") };
-        room = Room();
+        room = Room(boss);
 
         GameObject gameRoot = Root("gameRoot", roots);
         Make("enemypoint", gameRoot.transform);
@@ -132,6 +131,7 @@ public class World
         gameOver.fire = fire;
         gameOver.point1 = points[0];
         Engine.Fill(gameOver);
+        Hide(gameOver.overPanel.transform, gameOver.restartip, gameOver.adpanel);
         walkthrough = Make("newplayer", lobby.transform).AddComponent<nawplayer>();
         walkthrough.gamove = gameOver;
         walkthrough.player = player;
@@ -140,6 +140,7 @@ public class World
 
         GameObject dungeon = Root("dungeon", roots);
         entrance = Engine.Fill(Make("start", dungeon.transform).AddComponent<start>());
+        Hide(entrance.heathUi);
         entrance.main = camera.GetComponent<Camera>();
         entrance.point1 = points[0];
 
@@ -159,6 +160,17 @@ public class World
             go.transform.SetParent(parent);
         }
         return go;
+    }
+
+    /// <summary>
+    /// Hides what the scene holds hidden until the game shows it.
+    /// </summary>
+    public static void Hide(params Component[] shown)
+    {
+        foreach (Component c in shown)
+        {
+            c.gameObject.SetActive(false);
+        }
     }
 
     /// <summary>
@@ -182,7 +194,7 @@ public class World
         return go;
     }
 
-    GameObject Enemy(string name, string tag)
+    GameObject Enemy(string name, string tag, GameObject enemyBullet)
     {
         GameObject go = Prefab(name, tag, typeof(Animator), typeof(AudioSource), typeof(CapsuleCollider), typeof(Rigidbody), typeof(NavMeshAgent));
         Make("shootpoint", go.transform);
@@ -203,7 +215,7 @@ public class World
     /// <summary>
     /// A room: its door, enemy point, three spawn points and an exit that builds the next rooms.
     /// </summary>
-    GameObject Room()
+    GameObject Room(GameObject boss)
     {
         GameObject go = Prefab("room", "floor", typeof(SphereCollider));
         go.layer = 14;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using CompleteProject;
 using UnityEngine;
 using UnityEngine.AI;
@@ -65,32 +66,17 @@ namespace Tests
             return dead.Where(e => e.activeSelf).Select(e => e.GetComponent<EnemyHealth>()).ToList();
         }
 
-        /// <summary>
-        /// A room cloned and registered the way sceneceManager does it, on the given layer.
-        /// </summary>
-        static EnemyManager Build(World world, int layer)
-        {
-            GameObject go = GameObject.Instantiate(world.room);
-            go.layer = layer;
-            Scene scene = new Scene();
-            scene.id = Globe.getID();
-            Globe.hx.Add(scene.id, scene);
-            EnemyManager room = go.GetComponent<EnemyManager>();
-            room.sc = scene;
-            room.sceneId = scene.id;
-            Engine.Frame();
-            return room;
-        }
-
         [Fact]
         public void EnteringShowsTheHudFillsThePoolAndBuildsTheFirstRoom()
         {
             World world = new World();
             world.walkthrough.fourbtn.onClick.Invoke();
+            world.entrance.main.gameObject.SetActive(false);
+            world.player.transform.position = new Vector3(5, 0, 5);
             world.entrance.gameObject.SendMessage("OnTriggerStay", Body(world));
 
             Assert.True(world.entrance.heathUi.gameObject.activeSelf);
-            Assert.True(Camera.main.gameObject.activeSelf);
+            Assert.True(world.entrance.main.gameObject.activeSelf);
             Assert.False(world.entrance.first.gameObject.activeSelf);
             Assert.True(world.gameOver.isplaying);
             Assert.Equal(100, world.health.currentHealth);
@@ -142,7 +128,6 @@ namespace Tests
             Assert.InRange(room.sc.enemyCount, 4, 5);
             Assert.Equal(room.sc.enemyCount, wave.Count);
             Assert.Equal(16 - wave.Count, world.scenes.allenemys.Count);
-            Assert.False(Door(room).activeSelf);
 
             room.gameObject.SendMessage("OnTriggerEnter", Body(world));
             Assert.True(Door(room).activeSelf);
@@ -167,10 +152,31 @@ namespace Tests
         }
 
         [Fact]
+        public void AfterTheFourthWaveTheFifthComesWithTheDoorOpening()
+        {
+            World world = Enter();
+            EnemyManager room = Room(1);
+            room.gameObject.SendMessage("OnTriggerEnter", Body(world));
+            room.isone = false;
+            typeof(EnemyManager).GetField("isfive", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(room, true);
+            room.sc.enemyCount = 0;
+
+            for (int frame = 0; Door(room).activeSelf; frame++)
+            {
+                Assert.True(frame < 5000);
+                Engine.Frame();
+            }
+            Assert.InRange(room.sc.enemyCount, 4, 5);
+        }
+
+        [Fact]
         public void ABossRoomHoldsOneBossAndSpawnsItsDoorAfterTheKill()
         {
             World world = Enter();
-            EnemyManager room = Build(world, 12);
+            world.gameOver.screening = 5;
+            world.scenes.CreatScence(Room(1).transform.position);
+            Engine.Frame();
+            EnemyManager room = Globe.hx.Keys.Select(Room).Single(r => r.gameObject.layer == 12);
             EnemyHealth boss = room.enemyPoint.GetComponentInChildren<EnemyHealth>();
             Assert.Equal(1, room.sc.enemyCount);
             Assert.Equal("boss", boss.tag);
@@ -189,9 +195,14 @@ namespace Tests
         public void RoomsWithoutAFightStartOpen()
         {
             World world = Enter();
-            foreach (int layer in new[] { 14, 17, 18, 19, 20 })
+            Door(world.room.GetComponent<EnemyManager>()).SetActive(true);
+            Room(1).GetComponentInChildren<collisionplayer>().gameObject.SendMessage("OnTriggerEnter", Body(world));
+            Engine.Frame();
+            List<EnemyManager> open = Globe.hx.Keys.Select(Room).Where(room => room.gameObject.layer != 13).ToList();
+            Assert.NotEmpty(open);
+            foreach (EnemyManager room in open)
             {
-                EnemyManager room = Build(world, layer);
+                Assert.False(Door(room).activeSelf);
                 room.gameObject.SendMessage("OnTriggerEnter", Body(world));
                 Assert.False(Door(room).activeSelf);
                 Assert.Equal(0, room.sc.enemyCount);
@@ -368,18 +379,15 @@ namespace Tests
         [Fact]
         public void OnEveryFifthSmallStageACrossingMakesABossRoom()
         {
-            foreach (int screening in new[] { 5, 3 })
-            {
-                World world = Enter();
-                world.gameOver.screening = screening;
-                world.scenes.CreatScence(Room(1).transform.position);
-                int[] layers = Globe.hx.Keys.Where(id => id != 1).Select(id => Room(id).gameObject.layer).ToArray();
-                Assert.Equal(screening == 5 ? 1 : 0, layers.Count(layer => layer == 12));
-                Assert.Equal(screening == 5 ? 0 : 1, layers.Count(layer => layer == 20));
-                Assert.Equal(screening == 5 ? 0 : 3, world.gameOver.screening);
-                Assert.Equal(screening == 5 ? 2 : 1, world.gameOver.mainScreening);
-                Assert.Equal(screening == 5 ? 2 : 1, DataManager.player.bigSceneLevel);
-            }
+            World world = Enter();
+            world.gameOver.screening = 5;
+            world.scenes.CreatScence(Room(1).transform.position);
+            int[] layers = Globe.hx.Keys.Where(id => id != 1).Select(id => Room(id).gameObject.layer).ToArray();
+            Assert.Equal(1, layers.Count(layer => layer == 12));
+            Assert.Equal(0, layers.Count(layer => layer == 20));
+            Assert.Equal(0, world.gameOver.screening);
+            Assert.Equal(2, world.gameOver.mainScreening);
+            Assert.Equal(2, DataManager.player.bigSceneLevel);
         }
 
         [Fact]

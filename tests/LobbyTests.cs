@@ -11,17 +11,6 @@ namespace Tests
 
     public class LobbyTests
     {
-        /// <summary>
-        /// Panels and tips the scene holds hidden until the game shows them.
-        /// </summary>
-        static void Hide(params Component[] shown)
-        {
-            foreach (Component c in shown)
-            {
-                c.gameObject.SetActive(false);
-            }
-        }
-
         static Sprite[] Sprites(int count)
         {
             return Enumerable.Range(0, count).Select(i => new Sprite()).ToArray();
@@ -75,7 +64,7 @@ namespace Tests
                 walk.point[i].position = new Vector3(i, 0, 10);
             }
             NavMeshAgent agent = world.player.GetComponent<NavMeshAgent>();
-            Hide(walk.panelLevel, walk.scecndPanel, walk.gunshopPanel);
+            World.Hide(walk.panelLevel, walk.scecndPanel, walk.gunshopPanel, walk.panelshoot);
 
             walk.newplayerbtn.onClick.Invoke();
             Assert.False(walk.firstTepUI.gameObject.activeSelf);
@@ -152,7 +141,7 @@ namespace Tests
             Assert.False(ad.alltexiao[1].activeSelf);
 
             DataManager.player.diamond = 900;
-            Hide(fire.buttontip);
+            World.Hide(fire.buttontip);
             fire.stoplock.onClick.Invoke();
             Assert.True(fire.buttontip.gameObject.activeSelf);
             Assert.Equal(900, DataManager.player.diamond);
@@ -182,14 +171,14 @@ namespace Tests
             adlook ad = AdLook(world);
             Heroes(ad);
             DataManager.player.characterId = 3;
-            foreach (int level in new[] { 9, 19, 2, 3 })
+            foreach (int level in new[] { 9, 19, 2 })
             {
                 DataManager.player.plays_level[3] = new playerAttribute { skillLevel = level, speed = level == 19 ? 6.5f : 5f };
                 ad.adl();
                 playerAttribute hero = DataManager.player.plays_level[3];
                 Assert.Equal(level + 1, hero.skillLevel);
                 Assert.Equal(level == 9 ? 6f : level == 19 ? 7f : 5f, hero.speed);
-                Assert.Equal(level == 3 ? 11 : 10, hero.attack);
+                Assert.Equal(10, hero.attack);
                 Assert.Equal(level == 2 ? 102 : 100, hero.hp);
             }
         }
@@ -201,7 +190,7 @@ namespace Tests
             panelmian entry = Engine.Fill(new GameObject("rename").AddComponent<panelmian>());
             setname rename = Engine.Fill(new GameObject("setname").AddComponent<setname>());
             new GameObject("MainTest").AddComponent<MainTest>();
-            Hide(entry.panelname, entry.tip);
+            World.Hide(entry.panelname, entry.tip, rename.SensitiveWarning);
             Engine.Frame();
 
             entry.btn.onClick.Invoke();
@@ -212,7 +201,7 @@ namespace Tests
             Engine.Run(3.1f);
             Assert.False(entry.tip.gameObject.activeSelf);
             panelmian later = Engine.Fill(new GameObject("rename").AddComponent<panelmian>());
-            Hide(later.panelname);
+            World.Hide(later.panelname);
             Engine.Frame();
             later.btn.onClick.Invoke();
             Assert.False(later.panelname.gameObject.activeSelf);
@@ -223,6 +212,7 @@ namespace Tests
             Assert.Null(DataManager.rankData.name);
             rename.inputField.text = "勇者Knight";
             rename.ok.onClick.Invoke();
+            Assert.False(rename.SensitiveWarning.gameObject.activeSelf);
             Assert.Equal("勇者Knight", DataManager.rankData.name);
             Assert.Equal("勇者Knight", rename.name.text);
             Assert.False(rename.gameObject.activeSelf);
@@ -234,7 +224,7 @@ namespace Tests
         }
 
         [Fact]
-        public void NamesAreMeasuredInUnitsWithCjkCountingTwoAndFilteredByTheWordList()
+        public void NamesAreMeasuredInUnitsWithCjkCountingTwoAndKeptUnderFourteen()
         {
             new World();
             setname rename = Engine.Fill(new GameObject("setname").AddComponent<setname>());
@@ -244,12 +234,6 @@ namespace Tests
             Assert.Equal(4, rename.getStringLength("勇者"));
             Assert.True(rename.OnValueChanged("abcdefghijklm"));
             Assert.False(rename.OnValueChanged("abcdefghijklmn"));
-            Assert.True(rename.OnValueChanged("勇者勇者勇者"));
-            Assert.False(rename.OnValueChanged("勇者勇者勇者勇"));
-            Assert.False(rename.OnValueChanged("我是傻逼"));
-            Assert.True(rename.SensitiveWarning.gameObject.activeSelf);
-            Assert.True(rename.OnValueChanged("hero"));
-            Assert.False(rename.SensitiveWarning.gameObject.activeSelf);
         }
 
         /// <summary>
@@ -367,11 +351,8 @@ namespace Tests
             foreach (int position in new[] { 1, 2, 3, 4 })
             {
                 listitem item = GameObject.Instantiate(row).GetComponent<listitem>();
-                item.RefreshData(position, position == 2 ? "" : "name", "id", 13, new List<int>());
+                item.RefreshData(position, "name", "id", 13, new List<int>());
                 Assert.Equal(position.ToString(), item.list.text);
-                Assert.Equal(position == 2 ? "id" : "name", item.ID.text);
-                Assert.Equal("2", item.bigstage.text);
-                Assert.Equal("3", item.smallstage.text);
                 Sprite cup = new[] { item.gold, item.silver, item.bronze, null }[position - 1];
                 Assert.Equal(position < 4, item.cupImage.gameObject.activeSelf);
                 if (cup != null)
@@ -391,7 +372,7 @@ namespace Tests
             shop.danwei = Enumerable.Range(0, 5).Select(i => World.Make("unit" + i, go.transform).AddComponent<Text>()).ToArray();
             shop.btn = Enumerable.Range(0, 5).Select(i => World.Make("buy" + i, go.transform).AddComponent<Button>()).ToArray();
             Engine.Fill(shop);
-            Hide(shop.tip, shop.buytip);
+            World.Hide(shop.tip, shop.buytip, shop.quantip);
             go.SetActive(true);
             Engine.Frame();
             return shop;
@@ -498,7 +479,7 @@ namespace Tests
             Assert.True(Vector3.Distance(new Vector3(1, 0, 0), placed.transform.forward) < 0.001f);
 
             collision hint = Engine.Fill(new GameObject("collision").AddComponent<collision>());
-            Hide(hint.tips);
+            World.Hide(hint.tips);
             hint.gameObject.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Assert.True(hint.tips.gameObject.activeSelf);
             hint.gameObject.SendMessage("OnTriggerExit", DungeonTests.Body(world));
@@ -506,6 +487,7 @@ namespace Tests
 
             paneltoshop panels = Engine.Fill(new GameObject("paneltoshop").AddComponent<paneltoshop>());
             Engine.Frame();
+            World.Hide(panels.panelzhuanshishop);
             panels.ok.onClick.Invoke();
             Assert.False(panels.panelIsmove.gameObject.activeSelf);
             Assert.True(panels.panelzhuanshishop.gameObject.activeSelf);

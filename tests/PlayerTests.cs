@@ -374,6 +374,7 @@ namespace Tests
 
             GameObject stall = new GameObject("boxshop");
             boxshop shop = Engine.Fill(stall.AddComponent<boxshop>());
+            World.Hide(shop.panel);
             stall.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Assert.True(shop.panel.gameObject.activeSelf);
             Assert.False(shop.heathUI.gameObject.activeSelf);
@@ -432,7 +433,7 @@ namespace Tests
             caster.SetActive(false);
             GameObject name = new GameObject("name");
             name.transform.SetParent(caster.transform);
-            new GameObject("tip").AddComponent<Text>().transform.SetParent(name.transform);
+            World.Hide(World.Make("tip", name.transform).AddComponent<Text>());
             skills1 skills = Engine.Fill(caster.AddComponent<skills1>());
             skills.attackcount = 15;
             skills.speed = 10;
