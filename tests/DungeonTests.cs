@@ -157,6 +157,7 @@ namespace Tests
             World world = Enter();
             EnemyManager room = Room(1);
             room.gameObject.SendMessage("OnTriggerEnter", Body(world));
+            // The state after the fourth wave: its flag set and its enemies down.
             room.isone = false;
             typeof(EnemyManager).GetField("isfive", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(room, true);
             room.sc.enemyCount = 0;
