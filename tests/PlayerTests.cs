@@ -168,21 +168,49 @@ namespace Tests
         }
 
         [Fact]
-        public void ATimedLifeBuffTakesBackItsBonusOrTheExtraLoss()
+        public void ATimedLifeBuffTakesBackOnlyWhatIsLeftOfItsBonusAndNothingAtTheCap()
         {
             World world = DungeonTests.Enter();
+            world.health.TakeDamage(30);
             world.health.item(ItemType.Addlife15);
             Assert.Equal(150, world.health.startingHealth);
-            world.health.TakeDamage(30);
+            world.health.TakeDamage(20);
             Engine.Run(15.1f);
             Assert.Equal(100, world.health.startingHealth);
-            Assert.Equal(100, world.health.currentHealth);
+            Assert.Equal(70, world.health.currentHealth);
+            Assert.Equal(70f, world.health.healthSlider.value);
 
             world.health.item(ItemType.Addlife30);
             world.health.TakeDamage(60);
             Engine.Run(30.1f);
             Assert.Equal(100, world.health.startingHealth);
-            Assert.Equal(50, world.health.currentHealth);
+            Assert.Equal(45, world.health.currentHealth);
+
+            world.health.item(ItemType.Addlife15);
+            world.health.item(ItemType.life15);
+            Engine.Run(15.1f);
+            Assert.Equal(100, world.health.currentHealth);
+
+            world.health.item(ItemType.Addlife15);
+            world.health.TakeDamage(20);
+            world.health.item(ItemType.Addlife30);
+            Engine.Run(15.1f);
+            Assert.Equal(135, world.health.currentHealth);
+            Engine.Run(15f);
+            Assert.Equal(100, world.health.startingHealth);
+            Assert.Equal(100, world.health.currentHealth);
+
+            for (int i = 0; i < 10; i++)
+            {
+                world.health.item(ItemType.Addlife);
+            }
+            world.health.item(ItemType.Addlife15);
+            world.health.item(ItemType.Addlife30);
+            world.health.item(ItemType.Addlife60);
+            Engine.Run(60.1f);
+            Assert.Equal(200, world.health.startingHealth);
+            Assert.Equal(200, world.health.currentHealth);
+            Assert.Equal(10, Panel(world, "Panel/jinengliebiao/grid").transform.childCount);
         }
 
         [Fact]
@@ -263,6 +291,8 @@ namespace Tests
                 Panel(world, "Panel/buy").GetComponent<Button>().onClick.Invoke();
                 world.player.SendMessage("OnTriggerExit", bottle.GetComponent<Collider>());
                 Assert.Equal(damage == 50 ? 100 : 80, world.health.currentHealth);
+                Assert.Equal(world.health.currentHealth, world.health.healthSlider.value);
+                Assert.Equal(world.health.currentHealth, DataManager.player.hp);
             }
         }
 
@@ -498,6 +528,11 @@ namespace Tests
             Input.axes["Horizontal"] = 0;
             Engine.Frame();
             Assert.False(world.player.GetComponent<Animator>().GetBool("ismove"));
+
+            world.health.item(ItemType.MoveSpeed30);
+            world.health.item(ItemType.MoveSpeed60);
+            Engine.Run(60.1f);
+            Assert.Equal(6f, world.player.GetComponent<PlayerMovement>().speed, 3);
         }
 
         [Fact]

@@ -266,11 +266,16 @@ namespace CompleteProject
                         startingHealth += 50;
                         currentHealth += 50;
                         healthSlider.value = currentHealth;
-                        // digital remembers health just after a timed life boost; wait15/30/60 use
-                        // it to work out how much to take back.
-                        digital = currentHealth;
+                        // digital remembers how far health is below the maximum just after a timed
+                        // life boost; each wait15/30/60 gets its own copy to work out how much to
+                        // take back. A boost that added nothing takes nothing back.
+                        digital = startingHealth - currentHealth;
+                        StartCoroutine(wait15(Skill6, digital));
                     }
-                    StartCoroutine(wait15(Skill6));
+                    else
+                    {
+                        Destroy(Skill6, 15);
+                    }
                     break;
                 case ItemType.Addlife30:
                     GameObject Skill7 = (GameObject)Instantiate(skill);
@@ -284,9 +289,13 @@ namespace CompleteProject
                         startingHealth += 35;
                         currentHealth += 35;
                         healthSlider.value = currentHealth;
-                        digital = currentHealth;
+                        digital = startingHealth - currentHealth;
+                        StartCoroutine(wait30(Skill7, digital));
                     }
-                    StartCoroutine(wait30(Skill7));
+                    else
+                    {
+                        Destroy(Skill7, 30);
+                    }
                     break;
                 case ItemType.Addlife60:
                     GameObject Skill8 = (GameObject)Instantiate(skill);
@@ -300,9 +309,13 @@ namespace CompleteProject
                         startingHealth += 25;
                         currentHealth += 25;
                         healthSlider.value = currentHealth;
-                        digital = currentHealth;
+                        digital = startingHealth - currentHealth;
+                        StartCoroutine(wait60(Skill8, digital));
                     }
-                    StartCoroutine(wait60(Skill8));
+                    else
+                    {
+                        Destroy(Skill8, 60);
+                    }
                     break;
                 case ItemType.life15:
                     GameObject life15 = (GameObject)Instantiate(skill);
@@ -351,8 +364,8 @@ namespace CompleteProject
                     Movespeed15skill.text = Movespeed15Text.ToString();
                     Movespeed15.transform.SetParent(grid);
                     Movespeed15.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_1");
-                    // +50% now. movetime15 takes half of the speed it sees then, so 10 becomes 15
-                    // and then 7.5, not 10.
+                    // +50% now. movetime15 takes a third of the speed it sees then, so 10 becomes
+                    // 15 and then 10 again.
                     moves.speed = moves.speed + moves.speed / 2;
                     StartCoroutine(movetime15(Movespeed15));
                     break;
@@ -363,8 +376,7 @@ namespace CompleteProject
                     Movespeed30skill.text = Movespeed30Text.ToString();
                     Movespeed30.transform.SetParent(grid);
                     Movespeed30.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_2");
-                    // +25% is undone as -25% of the raised value, so 10 becomes 12.5 and then
-                    // 9.375.
+                    // +25% is undone as -20% of the raised value, so 10 becomes 12.5 and then 10.
                     moves.speed = moves.speed + moves.speed / 4;
                     StartCoroutine(movetime30(Movespeed30));
                     break;
@@ -375,7 +387,7 @@ namespace CompleteProject
                     Movespeed60skill.text = Movespeed60Text.ToString();
                     Movespeed60.transform.SetParent(grid);
                     Movespeed60.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_3");
-                    // +15%, undone as -15%: 10 becomes 11.5 and then about 9.78.
+                    // +15%, undone as -3/23 of the raised value: 10 becomes 11.5 and then 10.
                     moves.speed = moves.speed + moves.speed*3/20;
                     StartCoroutine(movetime60(Movespeed60));
                     break;
@@ -500,6 +512,8 @@ namespace CompleteProject
                     int aa = startingHealth / 2;
                currentHealth += aa;
                 }
+                DataManager.player.hp = currentHealth;
+                healthSlider.value = currentHealth;
                 goldCount -= 25;
                 isbuy = true;
                 buy.gameObject.SetActive(false);
@@ -553,53 +567,37 @@ namespace CompleteProject
             playerShooting.damagePerShot -= 3;
             Destroy(go);
         }
-        IEnumerator wait15(GameObject go)
+        IEnumerator wait15(GameObject go, int digital)
         {
             yield return new WaitForSeconds(15);
             startingHealth -= 50;
-            // balue is how much health was lost since the boost. Any loss over the bonus is taken
-            // off a second time, and a smaller loss takes off the remaining bonus. For example,
-            // with digital 150 and current 120, balue is 30, so health drops by 20 to 100.
-            int balue= digital -  currentHealth;
-            if (balue>50)
-            {
-                currentHealth = currentHealth  - (balue - 50);
-            }
-            else{
-                currentHealth = currentHealth - (50 - balue);
-            }
+            // balue is how much health was lost since the boost: how much further below the
+            // maximum it is than it was then. The bonus takes the loss first, so only what is left
+            // of it is taken off. For example, with digital 0 and health 120 of 150, balue is 30,
+            // so health drops by 20 to 100.
+            int balue= Mathf.Clamp(startingHealth + 50 - currentHealth - digital, 0, 50);
+            currentHealth = currentHealth - (50 - balue);
+            healthSlider.value = currentHealth;
             balue = 0;
             Destroy(go);
         }
-        IEnumerator wait30(GameObject go)
+        IEnumerator wait30(GameObject go, int digital)
         {
             yield return new WaitForSeconds(30);
             startingHealth -= 35;
-            int balue = digital - currentHealth;
-            if (balue > 35)
-            {
-                currentHealth = currentHealth - (balue - 35);
-            }
-            else
-            {
-                currentHealth = currentHealth - (35 - balue);
-            }
+            int balue = Mathf.Clamp(startingHealth + 35 - currentHealth - digital, 0, 35);
+            currentHealth = currentHealth - (35 - balue);
+            healthSlider.value = currentHealth;
             balue = 0;
             Destroy(go);
         }
-        IEnumerator wait60(GameObject go)
+        IEnumerator wait60(GameObject go, int digital)
         {
             yield return new WaitForSeconds(60);
             startingHealth -= 25;
-            int balue = digital - currentHealth;
-            if (balue > 25)
-            {
-                currentHealth = currentHealth - (balue - 25);
-            }
-            else
-            {
-                currentHealth = currentHealth - (25 - balue);
-            }
+            int balue = Mathf.Clamp(startingHealth + 25 - currentHealth - digital, 0, 25);
+            currentHealth = currentHealth - (25 - balue);
+            healthSlider.value = currentHealth;
             balue = 0;
             Destroy(go);
         }
@@ -689,19 +687,19 @@ namespace CompleteProject
         IEnumerator movetime15(GameObject go)
         {
             yield return new WaitForSeconds(15);
-            moves.speed = moves.speed - moves.speed / 2;
+            moves.speed = moves.speed - moves.speed / 3;
            Destroy(go);
         }
         IEnumerator movetime30(GameObject go)
         {
             yield return new WaitForSeconds(30);
-            moves.speed = moves.speed - moves.speed /4;
+            moves.speed = moves.speed - moves.speed /5;
             Destroy(go);
         }
         IEnumerator movetime60(GameObject go)
         {
             yield return new WaitForSeconds(60);
-            moves.speed = moves.speed - moves.speed*3/20;
+            moves.speed = moves.speed - moves.speed*3/23;
             Destroy(go);
         }
     }
