@@ -86,6 +86,10 @@ namespace Tests
             Engine.Frame();
             Assert.Equal(6, PlayfabManager.rankAroundList[0].maxSceneLevel);
             PlayfabManager.rankAroundList.Clear();
+
+            world.gameOver.newstart.onClick.Invoke();
+            Assert.Equal(4, DataManager.player.diamond);
+            Assert.Equal(0, DataManager.player.gold);
         }
 
         /// <summary>

@@ -180,6 +180,11 @@ namespace CompleteProject
         void retursBtn()
         {
             mainPanel.gameObject.SetActive(false);
+            // Gold left from a run that ended in death was paid out then; only the rest converts.
+            if (DataManager.player.gameover)
+            {
+                DataManager.player.gold = 0;
+            }
             DataManager.player.gameover = false;
             if (PlayfabManager.haveReceivedPlayerData)
             {
@@ -191,6 +196,10 @@ namespace CompleteProject
         }
         void startbutton()
         {
+            if (DataManager.player.gameover)
+            {
+                DataManager.player.gold = 0;
+            }
             DataManager.player.gameover = false;
             mainPanel.gameObject.SetActive(false);
             if (PlayfabManager.haveReceivedPlayerData)
