@@ -246,11 +246,13 @@ namespace CompleteProject
                 player.GetComponent<Animator>().SetBool("ismove", true);
                 // point needs at least four entries, since the phases use indices 0 to 3.
                 player.GetComponent<NavMeshAgent>().SetDestination(point[0].position);
-                // Runs every frame while ismove is set, so stop and openpanel are queued many
-                // times before stop clears the flag. openpanel therefore runs repeatedly and adds
-                // more gunbtn listeners.
-                Invoke("stop", 3f);
-                Invoke("openpanel", 3f);
+                // Runs every frame while ismove is set; stop and openpanel are queued once, and
+                // stop clears the flag.
+                if (!IsInvoking("openpanel"))
+                {
+                    Invoke("stop", 3f);
+                    Invoke("openpanel", 3f);
+                }
             }
 
             if (secondMove)
@@ -263,9 +265,12 @@ namespace CompleteProject
             {
                 player.GetComponent<Animator>().SetBool("ismove", true);
                 player.GetComponent<NavMeshAgent>().SetDestination(point[2].position);
-                // Same per-frame queuing; stopthree also disables the agent, so later phases must
+                // Queued once the same way; stopthree also disables the agent, so later phases must
                 // re-enable it before setting a destination.
-                Invoke("stopthree", 3f);
+                if (!IsInvoking("stopthree"))
+                {
+                    Invoke("stopthree", 3f);
+                }
             }
 
             if (isfiveshop)

@@ -231,6 +231,11 @@ namespace UnityEngine
             Engine.invokes.RemoveAll(t => t.owner == this && t.method == methodName);
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.invokes.Exists(t => t.owner == this && t.method == methodName);
+        }
+
         /// <summary>
         /// Runs the routine up to its first yield now, the rest in later frames.
         /// </summary>
