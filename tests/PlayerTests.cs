@@ -345,6 +345,12 @@ namespace Tests
             Assert.Equal(new[] { 0, 3, 1 }, DataManager.player.gunsId);
             Assert.Equal(1, DataManager.player.currentGunsId);
             Assert.Equal("gun1(Clone)", world.player.transform.Find("gunpoint").GetChild(0).gameObject.name);
+
+            Buy(world, Pickup<Weapon_j_c>(30));
+            Buy(world, Pickup<Weapon_B_w>(30));
+            Assert.Equal(40, DataManager.player.gold);
+            Assert.Equal(new[] { 0, 3, 11 }, DataManager.player.gunsId);
+            Assert.True(world.player.transform.Find("Canvas/tip").gameObject.activeSelf);
         }
 
         [Fact]

@@ -58,19 +58,20 @@ namespace CompleteProject
                 buy.gameObject.SetActive(false);
                 // Three owned weapons is the cap. Below it the weapon is added; at it the current
                 // weapon is swapped out.
-                if (DataManager.player.gunsId.Count < 3)
+                // One already owned is refused with the tip, whatever the count.
+                if (DataManager.player.gunsId.Count < 3 || DataManager.player.gunsId.Contains(1))
                 {
+                    samegun = false;
                     for (int i = 0; i < DataManager.player.gunsId.Count; i++)
                     {
                         if (DataManager.player.gunsId[i] == 1)
                         {
                             tip.text = "已经有这把枪了";
+                            tip.gameObject.SetActive(true);
                             Debug.Log("列表中有这把枪" + DataManager.player.gunsId[i]);
                             samegun = true;
                         }
                     }
-                    // samegun is only ever set to true, never back to false, so after one match
-                    // this branch stays closed for the pickup's lifetime.
                     if (!samegun)
                     {
                         DataManager.player.gunsId.Add(1);

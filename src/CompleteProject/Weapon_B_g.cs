@@ -55,18 +55,19 @@ namespace CompleteProject
                 buy.gameObject.SetActive(false);
                 // Below three weapons the new one is appended. At three, the weapon currently held
                 // is replaced.
-                if (DataManager.player.gunsId.Count < 3)
+                // One already owned is refused with the tip, whatever the count.
+                if (DataManager.player.gunsId.Count < 3 || DataManager.player.gunsId.Contains(2))
                 {
+                    samegun = false;
                     for (int i = 0; i < DataManager.player.gunsId.Count; i++)
                     {
                         if (DataManager.player.gunsId[i] == 2)
                         {
                             tip.text = "已经有这把枪了";
+                            tip.gameObject.SetActive(true);
                             samegun = true;
                         }
                     }
-                    // samegun is never reset, so one duplicate hit blocks the purchase until the
-                    // pickup is gone.
                     if (!samegun)
                     {
                         DataManager.player.gunsId.Add(2);

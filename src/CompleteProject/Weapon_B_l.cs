@@ -52,16 +52,18 @@ namespace CompleteProject
             {
                 // Owned weapons are capped at three. At the cap, the current weapon is swapped for
                 // this one.
-                if (DataManager.player.gunsId.Count < 3)
+                // One already owned is refused with the tip, whatever the count.
+                if (DataManager.player.gunsId.Count < 3 || DataManager.player.gunsId.Contains(0))
                 {
+                    samegun = false;
                     for (int i = 0; i < DataManager.player.gunsId.Count; i++)
                     {
                         if (DataManager.player.gunsId[i] == 0)
                         {
                             tip.text = "已经有这把枪了"; samegun = true;
+                            tip.gameObject.SetActive(true);
                         }
                     }
-                    // samegun stays true once set, since nothing clears it.
                     if (!samegun)
                     {
                         DataManager.player.gunsId.Add(0);

@@ -54,18 +54,19 @@ namespace CompleteProject
                 buy.gameObject.SetActive(false);
                 // Under three weapons, this one is added. At three, the current weapon is
                 // replaced.
-                if (DataManager.player.gunsId.Count < 3)
+                // One already owned is refused with the tip, whatever the count.
+                if (DataManager.player.gunsId.Count < 3 || DataManager.player.gunsId.Contains(3))
                 {
+                    samegun = false;
                     for (int i = 0; i < DataManager.player.gunsId.Count; i++)
                     {
                         if (DataManager.player.gunsId[i] == 3)
                         {
                             tip.text = "已经有这把枪了";
+                            tip.gameObject.SetActive(true);
                             samegun = true;
                         }
                     }
-                    // samegun is never cleared, so a single duplicate match blocks buying from
-                    // this pickup for good.
                     if (!samegun)
                     {
                         DataManager.player.gunsId.Add(3);

@@ -53,18 +53,19 @@ namespace CompleteProject
             {
                 buy.gameObject.SetActive(false);
                 // Three weapons is the cap. At the cap, the held weapon is exchanged for this one.
-                if (DataManager.player.gunsId.Count < 3)
+                // One already owned is refused with the tip, whatever the count.
+                if (DataManager.player.gunsId.Count < 3 || DataManager.player.gunsId.Contains(4))
                 {
+                    samegun = false;
                     for (int i = 0; i < DataManager.player.gunsId.Count; i++)
                     {
                         if (DataManager.player.gunsId[i] == 4)
                         {
                             tip.text = "已经有这把枪了";
+                            tip.gameObject.SetActive(true);
                             samegun = true;
                         }
                     }
-                    // samegun is set but never reset, so after a match this pickup stays
-                    // unbuyable.
                     if (!samegun)
                     {
                         // Here the gun manager is updated before gunsId and currentGunsId change.

@@ -55,18 +55,19 @@ namespace CompleteProject
                 buy.gameObject.SetActive(false);
                 // Under three weapons, this one is appended. At three, it replaces the weapon
                 // currently held.
-                if (DataManager.player.gunsId.Count < 3)
+                // One already owned is refused with the tip, whatever the count.
+                if (DataManager.player.gunsId.Count < 3 || DataManager.player.gunsId.Contains(10))
                 {
+                    samegun = false;
                     for (int i = 0; i < DataManager.player.gunsId.Count; i++)
                     {
                         if (DataManager.player.gunsId[i] == 10)
                         {
                             tip.text = "已经有这把枪了";
+                            tip.gameObject.SetActive(true);
                             samegun = true;
                         }
                     }
-                    // samegun never returns to false, so one duplicate match blocks this pickup
-                    // permanently.
                     if (!samegun)
                     {
                         // The gun manager switches before gunsId and currentGunsId are updated.

@@ -53,18 +53,19 @@ namespace CompleteProject
             {
                 buy.gameObject.SetActive(false);
                 // The cap is three weapons. Reaching it triggers a swap of the current weapon.
-                if (DataManager.player.gunsId.Count < 3)
+                // One already owned is refused with the tip, whatever the count.
+                if (DataManager.player.gunsId.Count < 3 || DataManager.player.gunsId.Contains(11))
                 {
+                    samegun = false;
                     for (int i = 0; i < DataManager.player.gunsId.Count; i++)
                     {
                         if (DataManager.player.gunsId[i] == 11)
                         {
                             tip.text = "已经有这把枪了";
+                            tip.gameObject.SetActive(true);
                             samegun = true;
                         }
                     }
-                    // samegun is never cleared, so after one duplicate match this branch stays
-                    // blocked.
                     if (!samegun)
                     {
                         // The gun manager is updated before the owned list changes.

@@ -22,8 +22,8 @@ namespace CompleteProject
             {
                 //如果是玩家 显示购买按钮
                 buy.gameObject.SetActive(true);
-                // Adds another listener on every entry, so after several visits one click calls
-                // buybuttonn several times.
+                // The buy button is shared, so its listeners are cleared before this one is added.
+                buy.onClick.RemoveAllListeners();
                 buy.onClick.AddListener(buybuttonn);
             }
         }
