@@ -403,7 +403,18 @@ namespace Tests
             }
             Assert.True(ad && drop);
 
-            GameObject waiting = Touch(world, world.chest);
+            GameObject other = GameObject.Instantiate(world.chest);
+            GameObject waiting;
+            do
+            {
+                adPanel.SetActive(false);
+                waiting = GameObject.Instantiate(world.chest);
+                Engine.Frame();
+                waiting.GetComponent<boxManager>().timer(null);
+                Engine.Frame();
+            }
+            while (!adPanel.activeSelf);
+            waiting.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             int before = GameObject.FindGameObjectsWithTag("gold").Length;
             Panel(world, "adpanel/boximage/look").GetComponent<Button>().onClick.Invoke();
             Assert.True(Panel(world, "Panel1/img_circle_bg").activeSelf);
@@ -411,6 +422,9 @@ namespace Tests
             Assert.False(Panel(world, "Panel1/img_circle_bg").activeSelf);
             waiting.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Assert.Equal(before + 6, GameObject.FindGameObjectsWithTag("gold").Length);
+            Panel(world, "adpanel/boximage/back").GetComponent<Button>().onClick.Invoke();
+            Engine.Frame();
+            Assert.Equal(new[] { other }, GameObject.FindGameObjectsWithTag("box"));
 
             GameObject stall = new GameObject("boxshop");
             boxshop shop = Engine.Fill(stall.AddComponent<boxshop>());

@@ -71,8 +71,6 @@ namespace CompleteProject
             image = menupanel.transform.Find("adpanel/boximage").gameObject;
             ok = menupanel.transform.Find("adpanel/boximage/look").GetComponent<Button>();
             back = menupanel.transform.Find("adpanel/boximage/back").GetComponent<Button>();
-            ok.onClick.AddListener(look);
-            back.onClick.AddListener(backevent); 
             panelAdlOaing = panel.transform.Find("img_circle_bg").gameObject;
 
             // Index 0 carries most of the weight in all three tables. With rate, index 0 is about
@@ -130,7 +128,11 @@ namespace CompleteProject
             {
                 panels.SetActive(true);
                 image.SetActive(true);
-                
+                // The ad buttons are shared by every chest, so they serve the one that shows them.
+                ok.onClick.RemoveAllListeners();
+                ok.onClick.AddListener(look);
+                back.onClick.RemoveAllListeners();
+                back.onClick.AddListener(backevent);
             }
             else
             {
