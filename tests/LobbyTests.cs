@@ -344,6 +344,35 @@ namespace Tests
         }
 
         [Fact]
+        public void AfterTheLastPageTheBoardAsksNoMoreAndOpensAgainWithOneSetOfIcons()
+        {
+            World world = new World();
+            panelRank rank = Board(world);
+            for (int i = 45; i < 100; i++)
+            {
+                PlayfabManager.playerId = "player" + i;
+                PlayfabManager.SendUserStatistics(new Dictionary<string, int> { { "maxPasses", i } });
+            }
+            PlayfabManager.playerId = "player43";
+            rank.tocken();
+            Engine.Run(2.1f);
+            for (int page = 1; page <= 5; page++)
+            {
+                rank.listitem[20 * page - 11].position = new Vector3(0, 2, 0);
+                Drag(rank);
+            }
+            Assert.Equal(100, rank.grid.childCount);
+            Assert.Equal(2, rank.pos.childCount);
+
+            rank.btn.onClick.Invoke();
+            Engine.Frame();
+            rank.tocken();
+            Engine.Run(2.1f);
+            Assert.Equal(20, rank.grid.childCount);
+            Assert.Equal(2, rank.pos.childCount);
+        }
+
+        [Fact]
         public void ARowShowsRankNameOrIdStagesAndCupsForTheFirstThree()
         {
             World world = new World();

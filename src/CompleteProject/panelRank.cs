@@ -131,8 +131,7 @@ namespace CompleteProject
         }
         private void gettext()
         {
-            // isfive stays true until ClearItem resets it, so this only stops a call while isfive
-            // is false.
+            // Once the last page is built isfive is false, until ClearItem resets it.
             if (isfive != false)
             {
                 paihangTest();
@@ -360,8 +359,8 @@ namespace CompleteProject
 
         private void Creatfour(int rankcount)
         {
-            // The last page is built only when it holds exactly 20 entries. isfive is never
-            // cleared here, so later triggers are stopped only by timer reaching 6.
+            // The last page is built only when it holds exactly 20 entries. Clearing isfive stops
+            // gettext from asking for it again.
             if (isonelist == false && istwolist == false && idthreelist == false && isfourlist == false && PlayfabManager.rankListTempfour.Count == 20)
             {
                 for (int a = 0; a < rankcount; a++)
@@ -376,6 +375,8 @@ namespace CompleteProject
                         nwelistitem.GetComponent<listitem>().RefreshData(PlayfabManager.rankListTempfour[a].position + 1, (PlayfabManager.rankListTempfour[a].name), PlayfabManager.rankListTempfour[a].playfabId, PlayfabManager.rankListTempfour[a].maxSceneLevel, PlayfabManager.rankListTempfour[a].guns);
                     }
                 }
+                isfive = false;
+                PlayfabManager.rankList.Clear();
             }
 
         }
@@ -512,6 +513,10 @@ namespace CompleteProject
             for (int a = 0; a < grid.childCount; a++)
             {
                 Destroy(grid.GetChild(a).gameObject);
+            }
+            for (int a = 0; a < pos.childCount; a++)
+            {
+                Destroy(pos.GetChild(a).gameObject);
             }
             listitem.Clear();
             touchScreen = false;
