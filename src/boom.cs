@@ -15,8 +15,8 @@ public class boom : MonoBehaviour
     }
 
     /// <summary>
-    /// Schedules a five-second auto-hide once per activation; isopen is reset only when the timer
-    /// fires, so a second Invoke is never queued.
+    /// Schedules a five-second auto-hide once per activation; isopen is reset when the timer
+    /// fires or a hit cancels it, so a second Invoke is never queued.
     /// </summary>
     void FixedUpdate()
     {
@@ -45,7 +45,7 @@ public class boom : MonoBehaviour
     /// <summary>
     /// On hitting an enemy, wall or fragment, spawns an effect that lasts one second and
     /// deactivates the projectile. A fragment matches both checks, so it spawns two effects. The
-    /// pending Invoke from FixedUpdate is not cancelled, so isopen stays false until it fires.
+    /// pending auto-hide is cancelled, so a reused projectile gets its own five seconds.
     /// </summary>
     void OnTriggerEnter(Collider onter)
     {
@@ -54,6 +54,8 @@ public class boom : MonoBehaviour
             GameObject texioa1 = Instantiate(texiao, gameObject.transform.position, onter.transform.rotation);
             Destroy(texioa1, 1);
             gameObject.SetActive(false);
+            CancelInvoke("move");
+            isopen = true;
         }
         if (onter.gameObject.tag == "fragment")
         {

@@ -477,6 +477,12 @@ namespace Tests
                 Engine.Frame();
                 Assert.False(beam.activeSelf);
             }
+
+            guns.guntype = guntype.buGun_w;
+            guns.item(guntype.buGun_w);
+            fire.j_slider.value = 1;
+            Engine.Run(2f);
+            Assert.Equal(1f, fire.j_slider.value);
         }
 
         [Fact]
@@ -512,6 +518,19 @@ namespace Tests
             Engine.Run(5.1f);
             Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("boom"), b => b.activeSelf);
             Assert.Null(GameObject.Find("effect(Clone)"));
+
+            skills.Creatshouboom();
+            GameObject reused = Assert.Single(GameObject.FindGameObjectsWithTag("boom"));
+            Engine.Run(3f);
+            reused.SendMessage("OnTriggerEnter", wall.GetComponent<Collider>());
+            skills.Creatshouboom();
+            Engine.Run(2.5f);
+            Assert.True(reused.activeSelf);
+            for (int volley = 0; volley < 7; volley++)
+            {
+                skills.CreatEvent();
+            }
+            Assert.Equal(20, GameObject.FindGameObjectsWithTag("boom").Length);
 
             caster.SendMessage("OnTriggerEnter", DungeonTests.Body(world));
             Assert.True(skills.tip.gameObject.activeSelf);

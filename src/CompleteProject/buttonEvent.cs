@@ -86,12 +86,12 @@ namespace CompleteProject
         }
  
         /// <summary>
-        /// While the button is held, one unit of energy is drained per second; at 0 the beam is
-        /// hidden.
+        /// While the button is held with a laser gun, one unit of energy is drained per second; at 0
+        /// the beam is hidden.
         /// </summary>
         void Update()
 		{
-            if (isshoot)
+            if (isshoot && (gun.guntype == guntype.lasergun_b || gun.guntype == guntype.lasergun_c || gun.guntype == guntype.lasergun_w || gun.guntype == guntype.lasergun_z || gun.guntype == guntype.lasergun_g))
             {
                 t += Time.deltaTime;
                 if(t>1)

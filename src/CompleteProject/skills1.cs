@@ -46,9 +46,12 @@ namespace CompleteProject
                 go = BulletsPool.instance.getpoolObj();
                 if (go != null)
                 {
-                    // Only the activation is guarded; the next line still dereferences go, so an
-                    // empty pool throws there.
                     go.gameObject.SetActive(true);
+                }
+                else
+                {
+                    // An empty pool ends the volley.
+                    break;
                 }
                 go.GetComponent<boom>().attack = attackcount;
 
