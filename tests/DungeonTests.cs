@@ -108,7 +108,7 @@ namespace Tests
             {
                 Assert.InRange(Vector3.Distance(room.transform.position, first.transform.position), 1f, 20f);
                 Assert.DoesNotContain(room.sc.trans, world.scenes.pointlist);
-                Assert.Contains(room.gameObject.layer, new[] { 13, 14, 17, 18, 19, 20 });
+                Assert.Contains(room.gameObject.layer, new[] { 13, 17, 18, 19, 20 });
             }
             Assert.Single(built, room => room.gameObject.layer == 20);
             Assert.Equal(2f, world.scenes.timer);
@@ -117,6 +117,25 @@ namespace Tests
             next.GetComponentInChildren<collisionplayer>().gameObject.SendMessage("OnTriggerEnter", Body(world));
             Assert.Equal(1 + built.Count, Globe.hx.Count);
             Assert.Empty(world.scenes.pointlist);
+        }
+
+        [Fact]
+        public void CrossingsAllOverTheGridGiveEveryRoomItsKindEvenWithFewFreePoints()
+        {
+            // Room kinds are rolled, so the grid is built over a few times.
+            for (int run = 0; run < 5; run++)
+            {
+                World world = Enter();
+                foreach (Transform point in world.scenes.allPoints)
+                {
+                    world.scenes.CreatScence(point.position);
+                }
+                List<int> kinds = Globe.hx.Keys.Select(id => Room(id).gameObject.layer).ToList();
+                Assert.DoesNotContain(14, kinds);
+                Assert.Equal(!world.scenes.box, kinds.Contains(17));
+                Assert.Equal(!world.scenes.isshopScence, kinds.Contains(18));
+                Assert.Equal(!world.scenes.isshengtan, kinds.Contains(19));
+            }
         }
 
         [Fact]

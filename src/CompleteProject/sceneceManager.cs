@@ -162,18 +162,18 @@ namespace CompleteProject
                 }      
             }
             // Rooms are placed only when there are three or fewer nearby free points; with four or
-            // more, nothing is created and the list is just cleared.
+            // more, nothing is created and the list is just cleared. With fewer than two, the loop
+            // below places what it can.
             if (sameDistancePoint.Count <= 3)
             {
                 // Random.Range with int bounds excludes the upper bound, so this is 2 or 3.
                 int texSceneCount = Random.Range(2, 4);
-                if (texSceneCount == 2)
+                if (texSceneCount == 2 && sameDistancePoint.Count >= 2)
                 {
                     // Chooses between the first two neighbours, so this branch needs at least two
                     // nearby points.
                     int firstIndex = Random.Range(0, 2);
                     GameObject temp = Instantiate(allscrnce[0]);
-                    scence(temp);
                     temp.transform.position = sameDistancePoint[firstIndex].position;
                     temp.transform.rotation = sameDistancePoint[firstIndex].rotation;
                     Scene player = new Scene();
@@ -199,7 +199,8 @@ namespace CompleteProject
                     GameObject temp2 = Instantiate(allscrnce[0]);
                     // When timer is 1, every fifth screening value (including 0) marks the first
                     // room as a door on layer 12 and moves on to the next main level; otherwise it
-                    // gets layer 20. timer is never changed in this class.
+                    // gets layer 20. With another timer scence types it; the second room always
+                    // gets its type from scence. timer is never changed in this class.
                     if (timer == 1)
                     {
                         if (gameover.screening % 5 == 0)
@@ -215,7 +216,8 @@ namespace CompleteProject
                             temp.layer = 20;
                         }
                     }else
-                        scence(temp2);
+                        scence(temp);
+                    scence(temp2);
                     temp2.transform.position = sameDistancePoint[secondIndex].position;
                     temp2.transform.rotation = sameDistancePoint[secondIndex].rotation;
                     Scene player2= new Scene();
@@ -228,7 +230,7 @@ namespace CompleteProject
                     pointlist.Remove(sameDistancePoint[secondIndex]);
                     sameDistancePoint.Remove(sameDistancePoint[secondIndex]);
 
-                }else if(texSceneCount == 3)
+                }else
                 {
 
                     // Loops over the nearby points, so it places up to three rooms, fewer when
@@ -344,6 +346,8 @@ namespace CompleteProject
         public bool isshopScence = true;
         public bool isshengtan = true;
 
+        // One generator serves every call, so calls made close together still give new rolls.
+        static System.Random ram = new System.Random(); // 随机数
         /// <summary>
         /// Weighted pick: returns i with chance rate[i]/sum. For {"75","15","10","30"}, the weights
         /// give 130 parts in total, so index 0 comes up about 58% of the time.
@@ -351,17 +355,14 @@ namespace CompleteProject
         public static int hitRate(System.String[] rate)
         {
             int denominator = 1000; // 分母数，probabilityList中概率数归一，按best case分母数为1000
-            // Creating a new System.Random on every call seeds it from the clock, so calls made
-            // close together can give the same roll.
-            System.Random ram = new System.Random(); // 随机数
             int sum = 0; // 相对概率列表概率数之和
             int probabilityNumerator;
             int[] probabilityList = new int[rate.Length];
             for (int i = 0; i < rate.Length; i++)
             {
-                // float.Parse uses the current culture, so on systems that use a comma as the
-                // decimal separator, "0.95"-style strings will not parse as intended.
-                probabilityNumerator = (int)(float.Parse(rate[i]) * denominator);
+                // Parsed with the invariant culture, so "0.95"-style strings read the same on every
+                // device.
+                probabilityNumerator = (int)(float.Parse(rate[i], System.Globalization.CultureInfo.InvariantCulture) * denominator);
                 probabilityList[i] = probabilityNumerator;
                 sum += probabilityNumerator;
             }
