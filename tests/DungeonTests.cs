@@ -171,6 +171,19 @@ namespace Tests
         }
 
         [Fact]
+        public void AWaveTakesOnlyWhatThePoolHolds()
+        {
+            World world = Enter();
+            EnemyManager room = Room(1);
+            world.scenes.allenemys.RemoveRange(2, world.scenes.allenemys.Count - 2);
+            room.InIts();
+            Assert.Equal(2, room.sc.enemyCount);
+            Assert.Empty(world.scenes.allenemys);
+            room.InIts();
+            Assert.Equal(0, room.sc.enemyCount);
+        }
+
+        [Fact]
         public void AfterTheFourthWaveTheFifthComesWithTheDoorOpening()
         {
             World world = Enter();

@@ -73,11 +73,12 @@ namespace CompleteProject
         public void InIts()
         {
 
-            // Random.Range with ints excludes the upper bound, so a wave is 4 or 5 enemies.
-            int count = Random.Range(4, 6);
+            // Random.Range with ints excludes the upper bound, so a wave is 4 or 5 enemies, or
+            // as many as the pool still holds.
+            int count = Mathf.Min(Random.Range(4, 6), scencemanager.allenemys.Count);
             sc.enemyCount = count;
             // Enemies come from the shared pool in sceneceManager, not from prefabs. An empty pool
-            // spawns nothing, but enemyCount is still set above.
+            // spawns nothing, and enemyCount is 0.
             if (scencemanager.allenemys.Count != 0)
             {
                 for (int i = 0; i < count; i++)
@@ -85,8 +86,7 @@ namespace CompleteProject
                     int pos_x = Random.Range(0, 4);
                     int pos_z = Random.Range(0, 4);
                     // The index is drawn fresh on every pass, and the entry is removed at the end
-                    // of the pass. If the pool empties partway through the loop, Random.Range(0,
-                    // 0) returns 0 and indexing the empty list throws.
+                    // of the pass.
                     int l = Random.Range(0, scencemanager.allenemys.Count);
                     scencemanager.allenemys[l].gameObject.SetActive(true);
                     scencemanager.allenemys[l].GetComponent<EnemyHealth>().ID = sceneId;
@@ -401,6 +401,8 @@ namespace CompleteProject
             g.GetComponent<EnemyHealth>().ID = sceneId;
             bossList.Add(g);
         }
+        // One generator serves every call, so calls made in quick succession still differ.
+        static System.Random rd = new System.Random();
         /// <summary>
         /// Weighted pick. Each entry of rate is parsed as a float and scaled by 1000. A draw from 1
         /// to 1000 is then mapped onto the normalised cumulative ranges. For example, rates
@@ -410,16 +412,12 @@ namespace CompleteProject
         public static int hitRate(string[] rate)
         {
             int Max = 1000;
-            // A new System.Random is created on every call, so calls made in quick succession can
-            // be seeded alike and return the same index.
-            System.Random rd = new System.Random();
             int sum = 0;
             int[] iRate = new int[rate.Length];
             for (int i = 0; i < rate.Length; i++)
             {
-                // float.Parse uses the current culture, so decimal separators in rate depend on
-                // the device locale.
-                int Value = (int)(float.Parse(rate[i]) * Max);
+                // Parsed with the invariant culture, so "0.5" reads the same on every device.
+                int Value = (int)(float.Parse(rate[i], System.Globalization.CultureInfo.InvariantCulture) * Max);
                 iRate[i] = Value;
                 sum += Value;
             }

@@ -127,7 +127,7 @@ namespace CompleteProject
             int[] probabilityList = new int[rate.Length];
             for (int i = 0; i < rate.Length; i++)
             {
-                probabilityNumerator = (int)(float.Parse(rate[i]) * denominator);
+                probabilityNumerator = (int)(float.Parse(rate[i], System.Globalization.CultureInfo.InvariantCulture) * denominator);
                 probabilityList[i] = probabilityNumerator;
                 sum += probabilityNumerator;
             }
