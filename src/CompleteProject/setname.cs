@@ -53,12 +53,12 @@ namespace CompleteProject
         /// <param name="t"></param>
         public bool OnValueChanged(string t)
         {
-            // Word list is reloaded on every check. A null list accepts any name without the
-            // length check.
+            // Word list is reloaded on every check. A null list filters no word, and the length
+            // check still applies.
             MainTest.instance.LoadTXT();
             if (MainTest.instance.SentiWords == null)
             {
-                return true;
+                MainTest.instance.SentiWords = new System.Collections.Generic.List<string>();
             }
             foreach (string str in MainTest.instance.SentiWords)//遍历文档中读取的list
             {

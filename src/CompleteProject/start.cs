@@ -37,9 +37,9 @@ namespace CompleteProject
                 main.gameObject.SetActive(true);
                 other.GetComponent<PlayerHealth>().currentHealth = DataManager.player.hp;
                 // Overrides the health value set on the previous line, so the player always enters
-                // with 100.
+                // with 100, and the bar shows that.
                 other.GetComponent<PlayerHealth>().currentHealth = 100;
-                other.GetComponent<PlayerHealth>().healthSlider.value = DataManager.player.hp;
+                other.GetComponent<PlayerHealth>().healthSlider.value = other.GetComponent<PlayerHealth>().currentHealth;
                 tip.gameObject.SetActive(true);
                 // Hides the tip after three seconds.
                 Invoke("waiter", 3);
