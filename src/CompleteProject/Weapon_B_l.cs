@@ -93,6 +93,7 @@ namespace CompleteProject
             }
             else
             {
+                tip.text = "金币数目不够";
                 tip.gameObject.SetActive(true);
                 // When gold is short, the button is hidden along with showing the hint, so the
                 // player must re-enter the trigger to try again.

@@ -95,6 +95,7 @@ namespace CompleteProject
             }
             else
             {
+                tip.text = "金币数目不够";
                 tip.gameObject.SetActive(true);
             }
         }

@@ -96,6 +96,7 @@ namespace CompleteProject
             }
             else
             {
+                tip.text = "金币数目不够";
                 tip.gameObject.SetActive(true);
             }
 

@@ -98,6 +98,7 @@ namespace CompleteProject
             }
             else
             {
+                tip.text = "金币数目不够";
                 tip.gameObject.SetActive(true);
             }
 
