@@ -19,7 +19,7 @@ public class Ontriggle : MonoBehaviour
         if (other.gameObject.tag == "Player")
         {
             TapDaqManager.inst.enjoy.unusedCoupons += TapDaqManager.inst.get_coupons;
-            GameObject get_coupons = (GameObject)Instantiate(tip);
+            GameObject get_coupons = Instantiate(tip);
             // The world position is changed to screen pixels because the text is placed on a UI
             // panel.
             Vector2 vet1 = Camera.main.WorldToScreenPoint(this.transform.position);

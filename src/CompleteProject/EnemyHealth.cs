@@ -202,7 +202,7 @@ namespace CompleteProject
             {
 
                 B = A;
-                A += ((float)Temp[j]) / ((float)sum) * minNum;
+                A += (float)Temp[j] / sum * minNum;
                 if (j + 1 >= Temp.Length)
                 {
                     A = 1000;

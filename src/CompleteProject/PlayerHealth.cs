@@ -193,7 +193,7 @@ namespace CompleteProject
                 case ItemType.defult:
                     break;
                 case ItemType.AttackCount:
-                    GameObject Skill1 = (GameObject)Instantiate(skill);
+                    GameObject Skill1 = Instantiate(skill);
                     string Skill1Text = ("永久增加5%攻击力");
                    
                     Skill1.transform.SetParent(grid);
@@ -208,7 +208,7 @@ namespace CompleteProject
                     }
                     break;
                 case ItemType.AttackCount15:
-                    GameObject Skill2 = (GameObject)Instantiate(skill);
+                    GameObject Skill2 = Instantiate(skill);
                     string Skill2Text = ("15秒内增加50%攻击力");
                     Text skillgameObject2	= Skill2.transform.Find("Text").GetComponent<Text>();
                     skillgameObject2.text = Skill2Text.ToString();
@@ -218,7 +218,7 @@ namespace CompleteProject
                     StartCoroutine(waittimer(Skill2));
                     break;
                 case ItemType.AttackCount30:
-                    GameObject Skill3 = (GameObject)Instantiate(skill);
+                    GameObject Skill3 = Instantiate(skill);
                     string Skill3Text = ("30秒内增加5%攻击力");
                     Text skillgameObject3 = Skill3.transform.Find("Text").GetComponent<Text>();
                     skillgameObject3.text = Skill3Text.ToString();
@@ -228,7 +228,7 @@ namespace CompleteProject
                     StartCoroutine(waittimer30(Skill3));
                     break;
                 case ItemType.AttackCount60:
-                    GameObject Skill4 = (GameObject)Instantiate(skill);
+                    GameObject Skill4 = Instantiate(skill);
                     string Skill4Text = ("60秒内增加3%攻击力");
                     Text skillgameObject4 = Skill4.transform.Find("Text").GetComponent<Text>();
                     skillgameObject4.text = Skill4Text.ToString();
@@ -238,7 +238,7 @@ namespace CompleteProject
                     StartCoroutine(waittimer60(Skill4));
                     break;
                 case ItemType.Addlife:
-                    GameObject Skill5 = (GameObject)Instantiate(skill);
+                    GameObject Skill5 = Instantiate(skill);
                     string Skill5Text = ("增加10点生命值");
                     Text skillgameObject5 = Skill5.transform.Find("Text").GetComponent<Text>();
                     skillgameObject5.text = Skill5Text.ToString();
@@ -255,7 +255,7 @@ namespace CompleteProject
 
                     break;
                 case ItemType.Addlife15:
-                    GameObject Skill6 = (GameObject)Instantiate(skill);
+                    GameObject Skill6 = Instantiate(skill);
                     string Skill6Text = ("15秒内增加50％生命");
                     Text skillgameObject6 = Skill6.transform.Find("Text").GetComponent<Text>();
                     skillgameObject6.text = Skill6Text.ToString();
@@ -278,7 +278,7 @@ namespace CompleteProject
                     }
                     break;
                 case ItemType.Addlife30:
-                    GameObject Skill7 = (GameObject)Instantiate(skill);
+                    GameObject Skill7 = Instantiate(skill);
                     string Skill7Text = ("30秒内增加35％生命");
                     Text skillgameObject7 = Skill7.transform.Find("Text").GetComponent<Text>();
                     skillgameObject7.text = Skill7Text.ToString();
@@ -298,7 +298,7 @@ namespace CompleteProject
                     }
                     break;
                 case ItemType.Addlife60:
-                    GameObject Skill8 = (GameObject)Instantiate(skill);
+                    GameObject Skill8 = Instantiate(skill);
                     string Skill8Text = ("60秒内增加25％生命");
                     Text skillgameObject8 = Skill8.transform.Find("Text").GetComponent<Text>();
                     skillgameObject8.text = Skill8Text.ToString();
@@ -318,7 +318,7 @@ namespace CompleteProject
                     }
                     break;
                 case ItemType.life15:
-                    GameObject life15 = (GameObject)Instantiate(skill);
+                    GameObject life15 = Instantiate(skill);
                     string life15Text = ("15秒内增加50％生命");
                     Text skillgameObject15 = life15.transform.Find("Text").GetComponent<Text>();
                     skillgameObject15.text = life15Text.ToString();
@@ -329,7 +329,7 @@ namespace CompleteProject
                     StartCoroutine(waittime15(life15));
                     break;
                 case ItemType.life30:
-                    GameObject life30 = (GameObject)Instantiate(skill);
+                    GameObject life30 = Instantiate(skill);
                     string life30Text = ("30秒内增加50％生命");
                     Text skillgameObject30 = life30.transform.Find("Text").GetComponent<Text>();
                     skillgameObject30.text = life30Text.ToString();
@@ -338,7 +338,7 @@ namespace CompleteProject
                     StartCoroutine(waittime30(life30));
                     break;
                 case ItemType.life60:
-                    GameObject life60 = (GameObject)Instantiate(skill);
+                    GameObject life60 = Instantiate(skill);
                     string life60Text = ("60秒内增加50％生命");
                     Text skillgameObject60 = life60.transform.Find("Text").GetComponent<Text>();
                     skillgameObject60.text = life60Text.ToString();
@@ -347,7 +347,7 @@ namespace CompleteProject
                     StartCoroutine(waittime60(life60));
                     break;
                 case ItemType.MoveSpeed:
-                    GameObject movespeed = (GameObject)Instantiate(skill);
+                    GameObject movespeed = Instantiate(skill);
                     string movespeedText = ("永久增加50％移动速度");
                     Text moveSkill = movespeed.transform.Find("Text").GetComponent<Text>();
                     moveSkill.text = movespeedText.ToString();
@@ -358,7 +358,7 @@ namespace CompleteProject
                    
                     break;
                 case ItemType.MoveSpeed15:
-                    GameObject Movespeed15 = (GameObject)Instantiate(skill);
+                    GameObject Movespeed15 = Instantiate(skill);
                     string Movespeed15Text = ("15秒增加50％移动速度");
                     Text Movespeed15skill = Movespeed15.transform.Find("Text").GetComponent<Text>();
                     Movespeed15skill.text = Movespeed15Text.ToString();
@@ -370,7 +370,7 @@ namespace CompleteProject
                     StartCoroutine(movetime15(Movespeed15));
                     break;
                 case ItemType.MoveSpeed30:
-                    GameObject Movespeed30 = (GameObject)Instantiate(skill);
+                    GameObject Movespeed30 = Instantiate(skill);
                     string Movespeed30Text = ("30秒增加50％移动速度");
                     Text Movespeed30skill = Movespeed30.transform.Find("Text").GetComponent<Text>();
                     Movespeed30skill.text = Movespeed30Text.ToString();
@@ -381,7 +381,7 @@ namespace CompleteProject
                     StartCoroutine(movetime30(Movespeed30));
                     break;
                 case ItemType.MoveSpeed60:
-                    GameObject Movespeed60 = (GameObject)Instantiate(skill);
+                    GameObject Movespeed60 = Instantiate(skill);
                     string Movespeed60Text = ("60秒增加50％移动速度");
                     Text Movespeed60skill = Movespeed60.transform.Find("Text").GetComponent<Text>();
                     Movespeed60skill.text = Movespeed60Text.ToString();

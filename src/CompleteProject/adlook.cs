@@ -144,7 +144,7 @@ namespace CompleteProject
             int a = Random.Range(0, gunlist.Length);
             // The spawn offset is fixed in world space, so the gun appears at the same place
             // relative to this object whatever way it faces.
-            GameObject gun = (GameObject)Instantiate(gunlist[a], this.transform.position + new Vector3(4.5f, 1.8f, -2f), gunlist[a].transform.rotation);
+            GameObject gun = Instantiate(gunlist[a], this.transform.position + new Vector3(4.5f, 1.8f, -2f), gunlist[a].transform.rotation);
             gun.gameObject.transform.SetParent(parent);
             asokbutton.gameObject.SetActive(false);
             gunicon.gameObject.SetActive(false);

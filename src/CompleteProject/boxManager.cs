@@ -281,7 +281,7 @@ namespace CompleteProject
                 B = A;
                 // Worked example: rate sums to 359, so index 0 gets 300/359*1000 ≈ 835.7, and a
                 // roll from 1 to 835 returns 0.
-                A += ((float)Temp[j]) / ((float)sum) * minNum;
+                A += (float)Temp[j] / sum * minNum;
                 if (j + 1 >= Temp.Length)
                 {
                     A = 1000;

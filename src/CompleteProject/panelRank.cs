@@ -419,7 +419,7 @@ namespace CompleteProject
             }
             // maxSceneLevel is split into groups of five: 23 gives big stage 4, small stage 3.
             // Integer division already truncates before Floor.
-            bigstate.text = Mathf.Floor((float)(PlayfabManager.rankAroundList[0].maxSceneLevel / 5)).ToString();
+            bigstate.text = Mathf.Floor(PlayfabManager.rankAroundList[0].maxSceneLevel / 5).ToString();
 
             smallstate.text = (PlayfabManager.rankAroundList[0].maxSceneLevel % 5).ToString();
             if (PlayfabManager.rankAroundList[0].guns.Count != 0)

@@ -373,7 +373,7 @@ namespace CompleteProject
             for (int i = 0; i < probabilityList.Length; i++)
             {
                 lower = upper;
-                upper += ((float)probabilityList[i] / (float)sum) * denominator; // 概率转为百分比，计算每个需要的概率区间值，并存储
+                upper += ((float)probabilityList[i] / sum) * denominator; // 概率转为百分比，计算每个需要的概率区间值，并存储
                 // Forces the last band to end at 1000, so float rounding can never leave the roll
                 // outside every band.
                 if(i+1 >= probabilityList.Length)

@@ -138,7 +138,7 @@ namespace CompleteProject
             for (int i = 0; i < probabilityList.Length; i++)
             {
                 lower = upper;
-                upper += ((float)probabilityList[i] / (float)sum) * denominator; // 概率转为百分比，计算每个需要的概率区间值，并存储
+                upper += ((float)probabilityList[i] / sum) * denominator; // 概率转为百分比，计算每个需要的概率区间值，并存储
                 if (i + 1 >= probabilityList.Length)
                 {
                     upper = 1000;
