@@ -17,9 +17,7 @@ public class collisionself : MonoBehaviour
         {
             gameObject.SetActive(false);
             Vector3 dis = onter.transform.position - transform.position;
-            float distance = Vector3.Distance(transform.position,onter.transform.position);
             Vector3 dist = dis.normalized;
-            double d =System.Math.Ceiling(distance);
 
             Vector3 ri = transform.position+ dist* 5.3f;
             GameObject a = GameObject.Instantiate(zoulang);

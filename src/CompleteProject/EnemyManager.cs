@@ -99,7 +99,6 @@ namespace CompleteProject
                         scencemanager.allenemys[l].GetComponent<Animator>().SetBool("iswalking", true);
                         scencemanager.allenemys[l].GetComponent<EnemyHealth>().isDead = false;
                     }
-                    int index = Random.Range(0, allenemyCreatPoint.Length);
                     // Enemies land on a 4 by 4 grid of whole-unit offsets from the room's local
                     // position, from +0 to +3 on x and z.
                     scencemanager.allenemys[l].transform.position = transform.localPosition + new Vector3(pos_x, 0, pos_z);
@@ -128,7 +127,6 @@ namespace CompleteProject
         /// </summary>
         public void INit()
         {
-            int level = 1;
             int a = 0;
             // With int bounds this gives 4 to 6 enemies.
             int count = Random.Range(4, 7);

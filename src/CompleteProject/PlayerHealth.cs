@@ -194,11 +194,10 @@ namespace CompleteProject
                     break;
                 case ItemType.AttackCount:
                     GameObject Skill1 = Instantiate(skill);
-                    string Skill1Text = ("永久增加5%攻击力");
                    
                     Skill1.transform.SetParent(grid);
                     Text skillgameObject1 = Skill1.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject1.text = Skill1Text.ToString();
+                    skillgameObject1.text = "永久增加5%攻击力";
                     Skill1.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_8");
                     // Permanent attack is +1 per pickup and stops adding once damagePerShot
                     // reaches 40.
@@ -209,9 +208,8 @@ namespace CompleteProject
                     break;
                 case ItemType.AttackCount15:
                     GameObject Skill2 = Instantiate(skill);
-                    string Skill2Text = ("15秒内增加50%攻击力");
                     Text skillgameObject2	= Skill2.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject2.text = Skill2Text.ToString();
+                    skillgameObject2.text = "15秒内增加50%攻击力";
                     Skill2.transform.SetParent(grid);
                     Skill2.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_5");
                     playerShooting.damagePerShot += 10;
@@ -219,9 +217,8 @@ namespace CompleteProject
                     break;
                 case ItemType.AttackCount30:
                     GameObject Skill3 = Instantiate(skill);
-                    string Skill3Text = ("30秒内增加5%攻击力");
                     Text skillgameObject3 = Skill3.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject3.text = Skill3Text.ToString();
+                    skillgameObject3.text = "30秒内增加5%攻击力";
                     Skill3.transform.SetParent(grid);
                     Skill3.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_6");
                     playerShooting.damagePerShot += 5;
@@ -229,9 +226,8 @@ namespace CompleteProject
                     break;
                 case ItemType.AttackCount60:
                     GameObject Skill4 = Instantiate(skill);
-                    string Skill4Text = ("60秒内增加3%攻击力");
                     Text skillgameObject4 = Skill4.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject4.text = Skill4Text.ToString();
+                    skillgameObject4.text = "60秒内增加3%攻击力";
                     Skill4.transform.SetParent(grid);
                     Skill4.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_7");
                     playerShooting.damagePerShot += 3;
@@ -239,9 +235,8 @@ namespace CompleteProject
                     break;
                 case ItemType.Addlife:
                     GameObject Skill5 = Instantiate(skill);
-                    string Skill5Text = ("增加10点生命值");
                     Text skillgameObject5 = Skill5.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject5.text = Skill5Text.ToString();
+                    skillgameObject5.text = "增加10点生命值";
                     Skill5.transform.SetParent(grid);
                     Skill5.GetComponent<Image>().sprite = Resources.Load<Sprite>("skillTexture/skill");
                     // The permanent health bonus is only given while max health is under 200, so
@@ -256,9 +251,8 @@ namespace CompleteProject
                     break;
                 case ItemType.Addlife15:
                     GameObject Skill6 = Instantiate(skill);
-                    string Skill6Text = ("15秒内增加50％生命");
                     Text skillgameObject6 = Skill6.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject6.text = Skill6Text.ToString();
+                    skillgameObject6.text = "15秒内增加50％生命";
                     Skill6.transform.SetParent(grid);
                     Skill6.GetComponent<Image>().sprite = Resources.Load<Sprite>("skillTexture/skill");
                     if (startingHealth < 200)
@@ -279,9 +273,8 @@ namespace CompleteProject
                     break;
                 case ItemType.Addlife30:
                     GameObject Skill7 = Instantiate(skill);
-                    string Skill7Text = ("30秒内增加35％生命");
                     Text skillgameObject7 = Skill7.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject7.text = Skill7Text.ToString();
+                    skillgameObject7.text = "30秒内增加35％生命";
                     Skill7.transform.SetParent(grid);
                     Skill7.GetComponent<Image>().sprite = Resources.Load<Sprite>("skillTexture/skill");
                     if (startingHealth < 200)
@@ -299,9 +292,8 @@ namespace CompleteProject
                     break;
                 case ItemType.Addlife60:
                     GameObject Skill8 = Instantiate(skill);
-                    string Skill8Text = ("60秒内增加25％生命");
                     Text skillgameObject8 = Skill8.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject8.text = Skill8Text.ToString();
+                    skillgameObject8.text = "60秒内增加25％生命";
                     Skill8.transform.SetParent(grid);
                     Skill8.GetComponent<Image>().sprite = Resources.Load<Sprite>("skillTexture/skill");
                     if (startingHealth < 200)
@@ -319,9 +311,8 @@ namespace CompleteProject
                     break;
                 case ItemType.life15:
                     GameObject life15 = Instantiate(skill);
-                    string life15Text = ("15秒内增加50％生命");
                     Text skillgameObject15 = life15.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject15.text = life15Text.ToString();
+                    skillgameObject15.text = "15秒内增加50％生命";
                     life15.transform.SetParent(grid);
                     // Starts regeneration of 5 health per second for up to the given number of
                     // ticks, and stops early once health reaches the maximum.
@@ -330,27 +321,24 @@ namespace CompleteProject
                     break;
                 case ItemType.life30:
                     GameObject life30 = Instantiate(skill);
-                    string life30Text = ("30秒内增加50％生命");
                     Text skillgameObject30 = life30.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject30.text = life30Text.ToString();
+                    skillgameObject30.text = "30秒内增加50％生命";
                     life30.transform.SetParent(grid);
                     life30.GetComponent<Image>().sprite = Resources.Load<Sprite>("skillTexture/skill_boom");
                     StartCoroutine(waittime30(life30));
                     break;
                 case ItemType.life60:
                     GameObject life60 = Instantiate(skill);
-                    string life60Text = ("60秒内增加50％生命");
                     Text skillgameObject60 = life60.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject60.text = life60Text.ToString();
+                    skillgameObject60.text = "60秒内增加50％生命";
                     life60.transform.SetParent(grid);
                     life60.GetComponent<Image>().sprite = Resources.Load<Sprite>("skillTexture/skill_boom");
                     StartCoroutine(waittime60(life60));
                     break;
                 case ItemType.MoveSpeed:
                     GameObject movespeed = Instantiate(skill);
-                    string movespeedText = ("永久增加50％移动速度");
                     Text moveSkill = movespeed.transform.Find("Text").GetComponent<Text>();
-                    moveSkill.text = movespeedText.ToString();
+                    moveSkill.text = "永久增加50％移动速度";
                     movespeed.transform.SetParent(grid);
                     movespeed.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_4");
                    // Permanent +5%: speed/20 of the current speed, so repeated pickups compound.
@@ -359,9 +347,8 @@ namespace CompleteProject
                     break;
                 case ItemType.MoveSpeed15:
                     GameObject Movespeed15 = Instantiate(skill);
-                    string Movespeed15Text = ("15秒增加50％移动速度");
                     Text Movespeed15skill = Movespeed15.transform.Find("Text").GetComponent<Text>();
-                    Movespeed15skill.text = Movespeed15Text.ToString();
+                    Movespeed15skill.text = "15秒增加50％移动速度";
                     Movespeed15.transform.SetParent(grid);
                     Movespeed15.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_1");
                     // +50% now. movetime15 takes a third of the speed it sees then, so 10 becomes
@@ -371,9 +358,8 @@ namespace CompleteProject
                     break;
                 case ItemType.MoveSpeed30:
                     GameObject Movespeed30 = Instantiate(skill);
-                    string Movespeed30Text = ("30秒增加50％移动速度");
                     Text Movespeed30skill = Movespeed30.transform.Find("Text").GetComponent<Text>();
-                    Movespeed30skill.text = Movespeed30Text.ToString();
+                    Movespeed30skill.text = "30秒增加50％移动速度";
                     Movespeed30.transform.SetParent(grid);
                     Movespeed30.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_2");
                     // +25% is undone as -20% of the raised value, so 10 becomes 12.5 and then 10.
@@ -382,9 +368,8 @@ namespace CompleteProject
                     break;
                 case ItemType.MoveSpeed60:
                     GameObject Movespeed60 = Instantiate(skill);
-                    string Movespeed60Text = ("60秒增加50％移动速度");
                     Text Movespeed60skill = Movespeed60.transform.Find("Text").GetComponent<Text>();
-                    Movespeed60skill.text = Movespeed60Text.ToString();
+                    Movespeed60skill.text = "60秒增加50％移动速度";
                     Movespeed60.transform.SetParent(grid);
                     Movespeed60.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_3");
                     // +15%, undone as -3/23 of the raised value: 10 becomes 11.5 and then 10.
@@ -509,8 +494,7 @@ namespace CompleteProject
                 }
                 else
                 {
-                    int aa = startingHealth / 2;
-               currentHealth += aa;
+                    currentHealth += startingHealth / 2;
                 }
                 DataManager.player.hp = currentHealth;
                 healthSlider.value = currentHealth;
@@ -578,7 +562,6 @@ namespace CompleteProject
             int balue= Mathf.Clamp(startingHealth + 50 - currentHealth - digital, 0, 50);
             currentHealth = currentHealth - (50 - balue);
             healthSlider.value = currentHealth;
-            balue = 0;
             Destroy(go);
         }
         IEnumerator wait30(GameObject go, int digital)
@@ -588,7 +571,6 @@ namespace CompleteProject
             int balue = Mathf.Clamp(startingHealth + 35 - currentHealth - digital, 0, 35);
             currentHealth = currentHealth - (35 - balue);
             healthSlider.value = currentHealth;
-            balue = 0;
             Destroy(go);
         }
         IEnumerator wait60(GameObject go, int digital)
@@ -598,7 +580,6 @@ namespace CompleteProject
             int balue = Mathf.Clamp(startingHealth + 25 - currentHealth - digital, 0, 25);
             currentHealth = currentHealth - (25 - balue);
             healthSlider.value = currentHealth;
-            balue = 0;
             Destroy(go);
         }
         IEnumerator waittime15(GameObject go)

@@ -45,8 +45,6 @@ namespace CompleteProject
             {
                 // Random.Range with ints excludes the upper bound, so b is always a valid index
                 // into allenemys.
-                int ab= Random.Range(3, 8);
-                int abc= Random.Range(3, 8);
                 int b = Random.Range(0, scenceM.allenemys.Count);//random前包含，random后不包含
                 // The pooled enemy is kept inactive and only moved to this room's position.
                 scenceM.allenemys[b].gameObject.SetActive(false);

@@ -111,7 +111,6 @@ namespace CompleteProject
                 go.transform.rotation = shootPoint.rotation;
                 go.GetComponent<enemyShoot1>().speed = speed;
 
-                Rigidbody rb = go.GetComponent<Rigidbody>();
                 yield return new WaitForSeconds(0.1f);
             }
 
