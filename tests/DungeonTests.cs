@@ -379,7 +379,7 @@ namespace Tests
                 Assert.Equal(1, sceneceManager.hitRate(new[] { "0", "1", "0" }));
                 Assert.Equal(0, sceneceManager.hitRate(new[] { "2", "0" }));
                 Assert.Equal(2, EnemyManager.hitRate(new[] { "0", "0", "0.5" }));
-                Assert.Equal(1, EnemyHealth.hate(new[] { 0, 100, 0 }));
+                Assert.Equal(1, EnemyHealth.hitRate(new[] { 0, 100, 0 }));
                 Assert.Equal(0, boxManager.hitRate(new[] { 300, 0, 0 }));
                 Assert.NotEqual(1, boxManager.hitRate(new[] { 1, 0, 1 }));
             }

@@ -152,16 +152,16 @@ namespace CompleteProject
             int a;
             if (ab == 0)
             {
-                 a = hate(rate);
+                 a = hitRate(rate);
             }
             else if(ab==1)
             {
 
-                 a = hate(rate1);
+                 a = hitRate(rate1);
             }
             else
             {
-                 a = hate(rate2);
+                 a = hitRate(rate2);
             }
             
             GameObject.Instantiate(buff[a], transform.position, transform.rotation);
@@ -180,34 +180,34 @@ namespace CompleteProject
         /// </summary>
         /// <param name="rate"></param>
         /// <returns></returns>
-        public static int hate(int[] rate)
+        public static int hitRate(int[] rate)
         {
             // This uses the same weighted pick as boxManager.hitRate: a roll from 1 to 1000 is
             // mapped onto slices proportional to the weights.
-            int minNum = 1000;
+            int denominator = 1000;
             System.Random r = new System.Random();
             int sum = 0;
-            int[] Temp = new int[rate.Length];
+            int[] probabilityList = new int[rate.Length];
             for (int i = 0; i < rate.Length; i++)
             {
-                int temp = rate[i] * minNum;
-                Temp[i] = temp;
-                sum += temp;
+                int probabilityNumerator = rate[i] * denominator;
+                probabilityList[i] = probabilityNumerator;
+                sum += probabilityNumerator;
 
             }
-            int randomrate = 1 + r.Next(minNum);
-            float A = 0;
-            float B = 0;
-            for (int j = 0; j < Temp.Length; j++)
+            int randPosition = 1 + r.Next(denominator);
+            float upper = 0;
+            float lower = 0;
+            for (int j = 0; j < probabilityList.Length; j++)
             {
 
-                B = A;
-                A += (float)Temp[j] / sum * minNum;
-                if (j + 1 >= Temp.Length)
+                lower = upper;
+                upper += (float)probabilityList[j] / sum * denominator;
+                if (j + 1 >= probabilityList.Length)
                 {
-                    A = 1000;
+                    upper = 1000;
                 }
-                if (randomrate > B && randomrate <= A)
+                if (randPosition > lower && randPosition <= upper)
                 {
 
 

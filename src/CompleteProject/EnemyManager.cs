@@ -409,30 +409,30 @@ namespace CompleteProject
         /// </summary>
         public static int hitRate(string[] rate)
         {
-            int Max = 1000;
+            int denominator = 1000;
             int sum = 0;
-            int[] iRate = new int[rate.Length];
+            int[] probabilityList = new int[rate.Length];
             for (int i = 0; i < rate.Length; i++)
             {
                 // Parsed with the invariant culture, so "0.5" reads the same on every device.
-                int Value = (int)(float.Parse(rate[i], System.Globalization.CultureInfo.InvariantCulture) * Max);
-                iRate[i] = Value;
-                sum += Value;
+                int probabilityNumerator = (int)(float.Parse(rate[i], System.Globalization.CultureInfo.InvariantCulture) * denominator);
+                probabilityList[i] = probabilityNumerator;
+                sum += probabilityNumerator;
             }
-            int num = 1 + rd.Next(Max);
-            float start = 0;
-            float temp = 0;
-            for (int j = 0; j < iRate.Length; j++)
+            int randPosition = 1 + rd.Next(denominator);
+            float upper = 0;
+            float lower = 0;
+            for (int j = 0; j < probabilityList.Length; j++)
             {
-                temp = start;
-                start += ((float)iRate[j] / sum * Max);
+                lower = upper;
+                upper += ((float)probabilityList[j] / sum * denominator);
                 // The last range is forced to end at 1000, so float rounding can never leave a
                 // draw unmatched.
-                if (j + 1 >= iRate.Length)
+                if (j + 1 >= probabilityList.Length)
                 {
-                    start = Max;
+                    upper = denominator;
                 }
-                if (temp < num && num <= start)
+                if (lower < randPosition && randPosition <= upper)
                 {
                     return j;
                 }

@@ -259,34 +259,34 @@ namespace CompleteProject
         {
             // Each weight is scaled by 1000 before summing, so the ratios stay the same; only the
             // sum grows, and it can overflow int if the weights are large.
-            int minNum = 1000;
+            int denominator = 1000;
             // A new System.Random is created on every call. Calls made close together may
             // therefore return the same index.
             System.Random r = new System.Random();
             int sum = 0;
-            int[] Temp = new int[rate.Length];
+            int[] probabilityList = new int[rate.Length];
             for (int i = 0; i < rate.Length; i++)
             {
-                int temp = rate[i] * minNum;
-                Temp[i] = temp;
-                sum += temp;
+                int probabilityNumerator = rate[i] * denominator;
+                probabilityList[i] = probabilityNumerator;
+                sum += probabilityNumerator;
             }
-            // The roll is an integer from 1 to 1000. Each index j owns the slice (B, A] of that
-            // range, sized by its share of the total weight.
-            int randomRate = 1 + r.Next(minNum);
-            float A = 0;
-            float B = 0;
-            for (int j = 0; j < Temp.Length; j++)
+            // The roll is an integer from 1 to 1000. Each index j owns the slice (lower, upper] of
+            // that range, sized by its share of the total weight.
+            int randPosition = 1 + r.Next(denominator);
+            float upper = 0;
+            float lower = 0;
+            for (int j = 0; j < probabilityList.Length; j++)
             {
-                B = A;
+                lower = upper;
                 // Worked example: rate sums to 359, so index 0 gets 300/359*1000 ≈ 835.7, and a
                 // roll from 1 to 835 returns 0.
-                A += (float)Temp[j] / sum * minNum;
-                if (j + 1 >= Temp.Length)
+                upper += (float)probabilityList[j] / sum * denominator;
+                if (j + 1 >= probabilityList.Length)
                 {
-                    A = 1000;
+                    upper = 1000;
                 }
-                if (randomRate > B && randomRate <= A)
+                if (randPosition > lower && randPosition <= upper)
                     return j;
             }
             // This is reached only when every slice misses, for example with an empty array. Index
