@@ -126,13 +126,13 @@ namespace CompleteProject
             temp.transform.rotation = sameDistancePoint[pointIndex].rotation;
             // Registers the room in Globe.hx under a fresh id; Add throws if the id is already a
             // key.
-            Scene playerhx = new Scene();
+            Scene scene = new Scene();
 
-            temp.gameObject.GetComponent<EnemyManager>().sc = playerhx;
-            playerhx.id = Globe.getID();
-            playerhx.trans = sameDistancePoint[pointIndex];
-            Globe.hx.Add(playerhx.id, playerhx);
-            temp.gameObject.GetComponent<EnemyManager>().sceneId = playerhx.id;
+            temp.gameObject.GetComponent<EnemyManager>().sc = scene;
+            scene.id = Globe.getID();
+            scene.trans = sameDistancePoint[pointIndex];
+            Globe.hx.Add(scene.id, scene);
+            temp.gameObject.GetComponent<EnemyManager>().sceneId = scene.id;
 
             // Removing while indexing forward skips the element that shifts into slot i; this is
             // harmless here only while the point appears once in pointlist.
@@ -176,17 +176,17 @@ namespace CompleteProject
                     GameObject temp = Instantiate(allscrnce[0]);
                     temp.transform.position = sameDistancePoint[firstIndex].position;
                     temp.transform.rotation = sameDistancePoint[firstIndex].rotation;
-                    Scene player = new Scene();
+                    Scene scene = new Scene();
 
-                    player.id = Globe.getID();  
+                    scene.id = Globe.getID();  
                     // Overwrites the id from getID with Globe.id++, so the id stored here comes
                     // from that counter.
-                    player.id = Globe.id++;
-                    player.trans = sameDistancePoint[firstIndex];
+                    scene.id = Globe.id++;
+                    scene.trans = sameDistancePoint[firstIndex];
                     
-                    Globe.hx.Add(player.id, player);
-                    temp.gameObject.GetComponent<EnemyManager>().sceneId = player.id;
-                    temp.gameObject.GetComponent<EnemyManager>().sc = player;
+                    Globe.hx.Add(scene.id, scene);
+                    temp.gameObject.GetComponent<EnemyManager>().sceneId = scene.id;
+                    temp.gameObject.GetComponent<EnemyManager>().sc = scene;
                  
                     // The chosen point leaves both lists; afterwards the other candidate shifts to
                     // index 0, which secondIndex relies on.
@@ -220,13 +220,13 @@ namespace CompleteProject
                     scence(temp2);
                     temp2.transform.position = sameDistancePoint[secondIndex].position;
                     temp2.transform.rotation = sameDistancePoint[secondIndex].rotation;
-                    Scene player2= new Scene();
-                    player2.id = Globe.getID();
-                    player2.trans = sameDistancePoint[secondIndex];
+                    Scene scene2= new Scene();
+                    scene2.id = Globe.getID();
+                    scene2.trans = sameDistancePoint[secondIndex];
 
-                    Globe.hx.Add(player2.id, player2);
-                    temp2.gameObject.GetComponent<EnemyManager>().sceneId = player2.id;
-                    temp2.gameObject.GetComponent<EnemyManager>().sc = player2;
+                    Globe.hx.Add(scene2.id, scene2);
+                    temp2.gameObject.GetComponent<EnemyManager>().sceneId = scene2.id;
+                    temp2.gameObject.GetComponent<EnemyManager>().sc = scene2;
                     pointlist.Remove(sameDistancePoint[secondIndex]);
                     sameDistancePoint.Remove(sameDistancePoint[secondIndex]);
 
@@ -242,13 +242,13 @@ namespace CompleteProject
                         {
                             temp.transform.position = sameDistancePoint[0].position;
                             temp.transform.rotation = sameDistancePoint[0].rotation;
-                            Scene player = new Scene();
-                            player.id = Globe.getID();
-                            player.trans = sameDistancePoint[0];
+                            Scene scene = new Scene();
+                            scene.id = Globe.getID();
+                            scene.trans = sameDistancePoint[0];
 
-                            Globe.hx.Add(player.id, player);
-                            temp.gameObject.GetComponent<EnemyManager>().sceneId = player.id;
-                            temp.gameObject.GetComponent<EnemyManager>().sc = player;
+                            Globe.hx.Add(scene.id, scene);
+                            temp.gameObject.GetComponent<EnemyManager>().sceneId = scene.id;
+                            temp.gameObject.GetComponent<EnemyManager>().sc = scene;
                             if (timer == 1)
                             {
                                 if (gameover.screening % 5 == 0)
@@ -272,13 +272,13 @@ namespace CompleteProject
                         {
                             temp.transform.position = sameDistancePoint[1].position;
                             temp.transform.rotation = sameDistancePoint[1].rotation;
-                            Scene player = new Scene();
-                            player.id = Globe.getID();
-                            player.trans = sameDistancePoint[1];
+                            Scene scene = new Scene();
+                            scene.id = Globe.getID();
+                            scene.trans = sameDistancePoint[1];
 
-                            Globe.hx.Add(player.id, player);
-                            temp.gameObject.GetComponent<EnemyManager>().sceneId = player.id;
-                            temp.gameObject.GetComponent<EnemyManager>().sc = player;
+                            Globe.hx.Add(scene.id, scene);
+                            temp.gameObject.GetComponent<EnemyManager>().sceneId = scene.id;
+                            temp.gameObject.GetComponent<EnemyManager>().sc = scene;
                 
                             
                             scence(temp);
@@ -288,13 +288,13 @@ namespace CompleteProject
                         {
                             temp.transform.position = sameDistancePoint[2].position;
                             temp.transform.rotation = sameDistancePoint[2].rotation;
-                            Scene player = new Scene();
-                            player.id = Globe.getID();
-                            player.trans = sameDistancePoint[2];
+                            Scene scene = new Scene();
+                            scene.id = Globe.getID();
+                            scene.trans = sameDistancePoint[2];
 
-                            Globe.hx.Add(player.id, player);
-                            temp.gameObject.GetComponent<EnemyManager>().sceneId = player.id;
-                            temp.gameObject.GetComponent<EnemyManager>().sc = player;
+                            Globe.hx.Add(scene.id, scene);
+                            temp.gameObject.GetComponent<EnemyManager>().sceneId = scene.id;
+                            temp.gameObject.GetComponent<EnemyManager>().sc = scene;
                   
                             scence(temp);
                            
