@@ -39,7 +39,7 @@ public class boom : MonoBehaviour
         isopen = true;
     }
 
-    void OnCollisionEnter(Collision onter)
+    void OnCollisionEnter(Collision other)
     {
     }
     /// <summary>
@@ -47,20 +47,20 @@ public class boom : MonoBehaviour
     /// deactivates the projectile. A fragment matches both checks, so it spawns two effects. The
     /// pending auto-hide is cancelled, so a reused projectile gets its own five seconds.
     /// </summary>
-    void OnTriggerEnter(Collider onter)
+    void OnTriggerEnter(Collider other)
     {
-        if(onter.gameObject.tag == "enemy" || onter.gameObject.tag == "wall" || onter.gameObject.tag == "fragment")
+        if(other.gameObject.tag == "enemy" || other.gameObject.tag == "wall" || other.gameObject.tag == "fragment")
         {
-            GameObject texioa1 = Instantiate(texiao, gameObject.transform.position, onter.transform.rotation);
-            Destroy(texioa1, 1);
+            GameObject texiao1 = Instantiate(texiao, gameObject.transform.position, other.transform.rotation);
+            Destroy(texiao1, 1);
             gameObject.SetActive(false);
             CancelInvoke("move");
             isopen = true;
         }
-        if (onter.gameObject.tag == "fragment")
+        if (other.gameObject.tag == "fragment")
         {
-            GameObject texioa2 = Instantiate(texiao, gameObject.transform.position, onter.transform.rotation);
-            Destroy(texioa2, 1);
+            GameObject texiao2 = Instantiate(texiao, gameObject.transform.position, other.transform.rotation);
+            Destroy(texiao2, 1);
             gameObject.SetActive(false);
         }
     }

@@ -7,16 +7,16 @@ public class collisionself : MonoBehaviour
 {
     public GameObject zoulang;//通路预制体
 
-    void OnCollisionEnter(Collision onter)
+    void OnCollisionEnter(Collision other)
     {
 
 
         // The corridor is placed 5.3 units toward the point and lowered by 0.5, facing the point.
         // This object hides itself first.
-        if (onter.gameObject.tag == "point")
+        if (other.gameObject.tag == "point")
         {
             gameObject.SetActive(false);
-            Vector3 dis = onter.transform.position - transform.position;
+            Vector3 dis = other.transform.position - transform.position;
             Vector3 dist = dis.normalized;
 
             Vector3 ri = transform.position+ dist* 5.3f;

@@ -19,14 +19,14 @@ public class Ontriggle : MonoBehaviour
         if (other.gameObject.tag == "Player")
         {
             TapDaqManager.inst.enjoy.unusedCoupons += TapDaqManager.inst.get_coupons;
-            GameObject get_coupons = Instantiate(tip);
+            GameObject couponTip = Instantiate(tip);
             // The world position is changed to screen pixels because the text is placed on a UI
             // panel.
-            Vector2 vet1 = Camera.main.WorldToScreenPoint(this.transform.position);
-            get_coupons.transform.position = vet1;
-            get_coupons.transform.SetParent(panel);
-            get_coupons.GetComponent<Text>().text = "畅享券+" + TapDaqManager.inst.get_coupons.ToString();
-            Destroy(get_coupons, 1.5f);
+            Vector2 screenPoint = Camera.main.WorldToScreenPoint(this.transform.position);
+            couponTip.transform.position = screenPoint;
+            couponTip.transform.SetParent(panel);
+            couponTip.GetComponent<Text>().text = "畅享券+" + TapDaqManager.inst.get_coupons.ToString();
+            Destroy(couponTip, 1.5f);
             Destroy(this.gameObject);
         }
     }

@@ -77,7 +77,7 @@ namespace CompleteProject
         private PlayerShooting playerShooting;
         private bool isDead;
         private bool damaged;
-        private int boomcuunt;
+        private int boomcount;
 
         private float time;
         void Start()
@@ -196,8 +196,8 @@ namespace CompleteProject
                     GameObject Skill1 = Instantiate(skill);
                    
                     Skill1.transform.SetParent(grid);
-                    Text skillgameObject1 = Skill1.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject1.text = "永久增加5%攻击力";
+                    Text Skill1Text = Skill1.transform.Find("Text").GetComponent<Text>();
+                    Skill1Text.text = "永久增加5%攻击力";
                     Skill1.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_8");
                     // Permanent attack is +1 per pickup and stops adding once damagePerShot
                     // reaches 40.
@@ -208,8 +208,8 @@ namespace CompleteProject
                     break;
                 case ItemType.AttackCount15:
                     GameObject Skill2 = Instantiate(skill);
-                    Text skillgameObject2	= Skill2.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject2.text = "15秒内增加50%攻击力";
+                    Text Skill2Text	= Skill2.transform.Find("Text").GetComponent<Text>();
+                    Skill2Text.text = "15秒内增加50%攻击力";
                     Skill2.transform.SetParent(grid);
                     Skill2.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_5");
                     playerShooting.damagePerShot += 10;
@@ -217,8 +217,8 @@ namespace CompleteProject
                     break;
                 case ItemType.AttackCount30:
                     GameObject Skill3 = Instantiate(skill);
-                    Text skillgameObject3 = Skill3.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject3.text = "30秒内增加5%攻击力";
+                    Text Skill3Text = Skill3.transform.Find("Text").GetComponent<Text>();
+                    Skill3Text.text = "30秒内增加5%攻击力";
                     Skill3.transform.SetParent(grid);
                     Skill3.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_6");
                     playerShooting.damagePerShot += 5;
@@ -226,8 +226,8 @@ namespace CompleteProject
                     break;
                 case ItemType.AttackCount60:
                     GameObject Skill4 = Instantiate(skill);
-                    Text skillgameObject4 = Skill4.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject4.text = "60秒内增加3%攻击力";
+                    Text Skill4Text = Skill4.transform.Find("Text").GetComponent<Text>();
+                    Skill4Text.text = "60秒内增加3%攻击力";
                     Skill4.transform.SetParent(grid);
                     Skill4.GetComponent<Image>().sprite = Resources.Load<Sprite>("attack/icon_10_7");
                     playerShooting.damagePerShot += 3;
@@ -235,8 +235,8 @@ namespace CompleteProject
                     break;
                 case ItemType.Addlife:
                     GameObject Skill5 = Instantiate(skill);
-                    Text skillgameObject5 = Skill5.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject5.text = "增加10点生命值";
+                    Text Skill5Text = Skill5.transform.Find("Text").GetComponent<Text>();
+                    Skill5Text.text = "增加10点生命值";
                     Skill5.transform.SetParent(grid);
                     Skill5.GetComponent<Image>().sprite = Resources.Load<Sprite>("skillTexture/skill");
                     // The permanent health bonus is only given while max health is under 200, so
@@ -251,8 +251,8 @@ namespace CompleteProject
                     break;
                 case ItemType.Addlife15:
                     GameObject Skill6 = Instantiate(skill);
-                    Text skillgameObject6 = Skill6.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject6.text = "15秒内增加50％生命";
+                    Text Skill6Text = Skill6.transform.Find("Text").GetComponent<Text>();
+                    Skill6Text.text = "15秒内增加50％生命";
                     Skill6.transform.SetParent(grid);
                     Skill6.GetComponent<Image>().sprite = Resources.Load<Sprite>("skillTexture/skill");
                     if (startingHealth < 200)
@@ -273,8 +273,8 @@ namespace CompleteProject
                     break;
                 case ItemType.Addlife30:
                     GameObject Skill7 = Instantiate(skill);
-                    Text skillgameObject7 = Skill7.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject7.text = "30秒内增加35％生命";
+                    Text Skill7Text = Skill7.transform.Find("Text").GetComponent<Text>();
+                    Skill7Text.text = "30秒内增加35％生命";
                     Skill7.transform.SetParent(grid);
                     Skill7.GetComponent<Image>().sprite = Resources.Load<Sprite>("skillTexture/skill");
                     if (startingHealth < 200)
@@ -292,8 +292,8 @@ namespace CompleteProject
                     break;
                 case ItemType.Addlife60:
                     GameObject Skill8 = Instantiate(skill);
-                    Text skillgameObject8 = Skill8.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject8.text = "60秒内增加25％生命";
+                    Text Skill8Text = Skill8.transform.Find("Text").GetComponent<Text>();
+                    Skill8Text.text = "60秒内增加25％生命";
                     Skill8.transform.SetParent(grid);
                     Skill8.GetComponent<Image>().sprite = Resources.Load<Sprite>("skillTexture/skill");
                     if (startingHealth < 200)
@@ -311,8 +311,8 @@ namespace CompleteProject
                     break;
                 case ItemType.life15:
                     GameObject life15 = Instantiate(skill);
-                    Text skillgameObject15 = life15.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject15.text = "15秒内增加50％生命";
+                    Text life15Text = life15.transform.Find("Text").GetComponent<Text>();
+                    life15Text.text = "15秒内增加50％生命";
                     life15.transform.SetParent(grid);
                     // Starts regeneration of 5 health per second for up to the given number of
                     // ticks, and stops early once health reaches the maximum.
@@ -321,16 +321,16 @@ namespace CompleteProject
                     break;
                 case ItemType.life30:
                     GameObject life30 = Instantiate(skill);
-                    Text skillgameObject30 = life30.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject30.text = "30秒内增加50％生命";
+                    Text life30Text = life30.transform.Find("Text").GetComponent<Text>();
+                    life30Text.text = "30秒内增加50％生命";
                     life30.transform.SetParent(grid);
                     life30.GetComponent<Image>().sprite = Resources.Load<Sprite>("skillTexture/skill_boom");
                     StartCoroutine(waittime30(life30));
                     break;
                 case ItemType.life60:
                     GameObject life60 = Instantiate(skill);
-                    Text skillgameObject60 = life60.transform.Find("Text").GetComponent<Text>();
-                    skillgameObject60.text = "60秒内增加50％生命";
+                    Text life60Text = life60.transform.Find("Text").GetComponent<Text>();
+                    life60Text.text = "60秒内增加50％生命";
                     life60.transform.SetParent(grid);
                     life60.GetComponent<Image>().sprite = Resources.Load<Sprite>("skillTexture/skill_boom");
                     StartCoroutine(waittime60(life60));
@@ -505,16 +505,16 @@ namespace CompleteProject
             else if(type == 2 && isbuy == false && goldCount >= 20)
             {
                 // The first flashbang also shows the skill3 button.
-                if (boomcuunt==0 )
+                if (boomcount==0 )
                 {
                     skill3.gameObject.SetActive(true);
-                    boomcuunt++;
+                    boomcount++;
                     playerShooting.time+=1;
                     playerShooting.times.text = playerShooting.time.ToString();
                 }
-                else if (boomcuunt > 0)
+                else if (boomcount > 0)
                 {
-                    boomcuunt++;
+                    boomcount++;
                     playerShooting.time+=1;
                     playerShooting.times.text = playerShooting.time.ToString();
                 }
@@ -555,12 +555,12 @@ namespace CompleteProject
         {
             yield return new WaitForSeconds(15);
             startingHealth -= 50;
-            // balue is how much health was lost since the boost: how much further below the
+            // lost is how much health was lost since the boost: how much further below the
             // maximum it is than it was then. The bonus takes the loss first, so only what is left
-            // of it is taken off. For example, with digital 0 and health 120 of 150, balue is 30,
+            // of it is taken off. For example, with digital 0 and health 120 of 150, lost is 30,
             // so health drops by 20 to 100.
-            int balue= Mathf.Clamp(startingHealth + 50 - currentHealth - digital, 0, 50);
-            currentHealth = currentHealth - (50 - balue);
+            int lost= Mathf.Clamp(startingHealth + 50 - currentHealth - digital, 0, 50);
+            currentHealth = currentHealth - (50 - lost);
             healthSlider.value = currentHealth;
             Destroy(go);
         }
@@ -568,8 +568,8 @@ namespace CompleteProject
         {
             yield return new WaitForSeconds(30);
             startingHealth -= 35;
-            int balue = Mathf.Clamp(startingHealth + 35 - currentHealth - digital, 0, 35);
-            currentHealth = currentHealth - (35 - balue);
+            int lost = Mathf.Clamp(startingHealth + 35 - currentHealth - digital, 0, 35);
+            currentHealth = currentHealth - (35 - lost);
             healthSlider.value = currentHealth;
             Destroy(go);
         }
@@ -577,8 +577,8 @@ namespace CompleteProject
         {
             yield return new WaitForSeconds(60);
             startingHealth -= 25;
-            int balue = Mathf.Clamp(startingHealth + 25 - currentHealth - digital, 0, 25);
-            currentHealth = currentHealth - (25 - balue);
+            int lost = Mathf.Clamp(startingHealth + 25 - currentHealth - digital, 0, 25);
+            currentHealth = currentHealth - (25 - lost);
             healthSlider.value = currentHealth;
             Destroy(go);
         }

@@ -52,8 +52,8 @@ namespace CompleteProject
                 // Flattening y keeps the hero upright when the floor hit point sits above or below
                 // its pivot.
                 playerToMouse.y = 0f;
-                Quaternion newRotatation = Quaternion.LookRotation (playerToMouse);
-                playerRigidbody.MoveRotation (newRotatation);
+                Quaternion newRotation = Quaternion.LookRotation (playerToMouse);
+                playerRigidbody.MoveRotation (newRotation);
             }
         }
 

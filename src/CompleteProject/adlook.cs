@@ -25,7 +25,7 @@ namespace CompleteProject
 
         private float time;
         private int timer;
-        private float loagtime;
+        private float loadtime;
         public float quantime;
         public Transform panel;
         private float times = 60f;
@@ -42,7 +42,7 @@ namespace CompleteProject
         /// One timer shared by all three effect objects; while two are active together it advances
         /// twice per frame, so each hides sooner than two seconds.
         /// </summary>
-        private float o;
+        private float texiaotime;
         void Start()
         {
 		  instance = this;
@@ -95,9 +95,9 @@ namespace CompleteProject
         void Update() 
         {
             
-			// loagtime and quantime keep growing every frame, also while waitime is running, which
-			// adds to loagtime a second time.
-			loagtime += Time.deltaTime;
+			// loadtime and quantime keep growing every frame, also while waitime is running, which
+			// adds to loadtime a second time.
+			loadtime += Time.deltaTime;
             quantime += Time.deltaTime;
             if (isopenTime)
             {
@@ -113,29 +113,29 @@ namespace CompleteProject
             // Expects at least three entries in alltexiao, one per hero, or this throws.
             if (alltexiao[0].activeSelf)
             {
-                o += Time.deltaTime;
-                if (o >= 2f)
+                texiaotime += Time.deltaTime;
+                if (texiaotime >= 2f)
                 {
                     alltexiao[0].SetActive(false);
-                    o = 0;
+                    texiaotime = 0;
                 }
             }
             if (alltexiao[1].activeSelf)
             {
-                o += Time.deltaTime;
-                if (o >= 2f)
+                texiaotime += Time.deltaTime;
+                if (texiaotime >= 2f)
                 {
                     alltexiao[1].SetActive(false);
-                    o = 0;
+                    texiaotime = 0;
                 }
             }
             if (alltexiao[2].activeSelf)
             {
-                o += Time.deltaTime;
-                if (o >= 2f)
+                texiaotime += Time.deltaTime;
+                if (texiaotime >= 2f)
                 {
                     alltexiao[2].SetActive(false);
-                    o = 0;
+                    texiaotime = 0;
                 }
             }
         }
@@ -160,11 +160,11 @@ namespace CompleteProject
             tip.gameObject.SetActive(false);
         }
         IEnumerator waitime() {
-            // Ends once loagtime reaches 180, which counts time from Update as well as from this
+            // Ends once loadtime reaches 180, which counts time from Update as well as from this
             // loop.
-            while (loagtime <180f)
+            while (loadtime <180f)
             {
-                loagtime += Time.deltaTime;
+                loadtime += Time.deltaTime;
                 yield return null;
             }
         }

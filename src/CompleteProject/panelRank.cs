@@ -221,14 +221,14 @@ namespace CompleteProject
             {
                 if (rankcount != 0)
                 {
-                    GameObject nwelistitem = Instantiate(listItem);
-                    nwelistitem.transform.SetParent(grid);
-                    nwelistitem.transform.localScale = Vector3.one;
-                    listitem.Add(nwelistitem.transform);
+                    GameObject newlistitem = Instantiate(listItem);
+                    newlistitem.transform.SetParent(grid);
+                    newlistitem.transform.localScale = Vector3.one;
+                    listitem.Add(newlistitem.transform);
                     // Its index in listitem, which equals the row's overall position in the list.
-                    nwelistitem.GetComponent<CompleteProject.listitem>().ListItemID = listitem.IndexOf(nwelistitem.transform);
+                    newlistitem.GetComponent<CompleteProject.listitem>().ListItemID = listitem.IndexOf(newlistitem.transform);
                     // Position is zero-based, hence +1 for the displayed rank.
-                    nwelistitem.GetComponent<listitem>().RefreshData(PlayfabManager.rankListTemp[a].position + 1, (PlayfabManager.rankListTemp[a].name), PlayfabManager.rankListTemp[a].playfabId, PlayfabManager.rankListTemp[a].maxSceneLevel, PlayfabManager.rankListTemp[a].guns);
+                    newlistitem.GetComponent<listitem>().RefreshData(PlayfabManager.rankListTemp[a].position + 1, (PlayfabManager.rankListTemp[a].name), PlayfabManager.rankListTemp[a].playfabId, PlayfabManager.rankListTemp[a].maxSceneLevel, PlayfabManager.rankListTemp[a].guns);
                 }
             }
 
@@ -294,12 +294,12 @@ namespace CompleteProject
                 {
                     if (rankcount != 0)
                     {
-                        GameObject nwelistitem = Instantiate(listItem);
-                        nwelistitem.transform.SetParent(grid);
-                        nwelistitem.transform.localScale = Vector3.one;
-                        listitem.Add(nwelistitem.transform);
-                        nwelistitem.GetComponent<CompleteProject.listitem>().ListItemID = listitem.IndexOf(nwelistitem.transform);
-                        nwelistitem.GetComponent<listitem>().RefreshData(PlayfabManager.rankListTempone[a].position + 1, (PlayfabManager.rankListTempone[a].name), PlayfabManager.rankListTempone[a].playfabId, PlayfabManager.rankListTempone[a].maxSceneLevel, PlayfabManager.rankListTempone[a].guns);
+                        GameObject newlistitem = Instantiate(listItem);
+                        newlistitem.transform.SetParent(grid);
+                        newlistitem.transform.localScale = Vector3.one;
+                        listitem.Add(newlistitem.transform);
+                        newlistitem.GetComponent<CompleteProject.listitem>().ListItemID = listitem.IndexOf(newlistitem.transform);
+                        newlistitem.GetComponent<listitem>().RefreshData(PlayfabManager.rankListTempone[a].position + 1, (PlayfabManager.rankListTempone[a].name), PlayfabManager.rankListTempone[a].playfabId, PlayfabManager.rankListTempone[a].maxSceneLevel, PlayfabManager.rankListTempone[a].guns);
                     }
                 }
                 istwolist = false;
@@ -318,12 +318,12 @@ namespace CompleteProject
                 {
                     if (rankcount != 0)
                     {
-                        GameObject nwelistitem = Instantiate(listItem);
-                        nwelistitem.transform.SetParent(grid);
-                        nwelistitem.transform.localScale = Vector3.one;
-                        listitem.Add(nwelistitem.transform);
-                        nwelistitem.GetComponent<CompleteProject.listitem>().ListItemID = listitem.IndexOf(nwelistitem.transform);
-                        nwelistitem.GetComponent<listitem>().RefreshData(PlayfabManager.rankListTemptwo[a].position + 1, (PlayfabManager.rankListTemptwo[a].name), PlayfabManager.rankListTemptwo[a].playfabId, PlayfabManager.rankListTemptwo[a].maxSceneLevel, PlayfabManager.rankListTemptwo[a].guns);
+                        GameObject newlistitem = Instantiate(listItem);
+                        newlistitem.transform.SetParent(grid);
+                        newlistitem.transform.localScale = Vector3.one;
+                        listitem.Add(newlistitem.transform);
+                        newlistitem.GetComponent<CompleteProject.listitem>().ListItemID = listitem.IndexOf(newlistitem.transform);
+                        newlistitem.GetComponent<listitem>().RefreshData(PlayfabManager.rankListTemptwo[a].position + 1, (PlayfabManager.rankListTemptwo[a].name), PlayfabManager.rankListTemptwo[a].playfabId, PlayfabManager.rankListTemptwo[a].maxSceneLevel, PlayfabManager.rankListTemptwo[a].guns);
                     }
                 }
                 idthreelist = false;
@@ -342,12 +342,12 @@ namespace CompleteProject
                 {
                     if (rankcount != 0)
                     {
-                        GameObject nwelistitem = Instantiate(listItem);
-                        nwelistitem.transform.SetParent(grid);
-                        nwelistitem.transform.localScale = Vector3.one;
-                        listitem.Add(nwelistitem.transform);
-                        nwelistitem.GetComponent<CompleteProject.listitem>().ListItemID = listitem.IndexOf(nwelistitem.transform);
-                        nwelistitem.GetComponent<listitem>().RefreshData(PlayfabManager.rankListTempthree[a].position + 1, (PlayfabManager.rankListTempthree[a].name), PlayfabManager.rankListTempthree[a].playfabId, PlayfabManager.rankListTempthree[a].maxSceneLevel, PlayfabManager.rankListTempthree[a].guns);
+                        GameObject newlistitem = Instantiate(listItem);
+                        newlistitem.transform.SetParent(grid);
+                        newlistitem.transform.localScale = Vector3.one;
+                        listitem.Add(newlistitem.transform);
+                        newlistitem.GetComponent<CompleteProject.listitem>().ListItemID = listitem.IndexOf(newlistitem.transform);
+                        newlistitem.GetComponent<listitem>().RefreshData(PlayfabManager.rankListTempthree[a].position + 1, (PlayfabManager.rankListTempthree[a].name), PlayfabManager.rankListTempthree[a].playfabId, PlayfabManager.rankListTempthree[a].maxSceneLevel, PlayfabManager.rankListTempthree[a].guns);
                     }
                 }
                 isfourlist = false;
@@ -367,12 +367,12 @@ namespace CompleteProject
                 {
                     if (rankcount != 0)
                     {
-                        GameObject nwelistitem = Instantiate(listItem);
-                        nwelistitem.transform.SetParent(grid);
-                        nwelistitem.transform.localScale = Vector3.one;
-                        listitem.Add(nwelistitem.transform);
-                        nwelistitem.GetComponent<CompleteProject.listitem>().ListItemID = listitem.IndexOf(nwelistitem.transform);
-                        nwelistitem.GetComponent<listitem>().RefreshData(PlayfabManager.rankListTempfour[a].position + 1, (PlayfabManager.rankListTempfour[a].name), PlayfabManager.rankListTempfour[a].playfabId, PlayfabManager.rankListTempfour[a].maxSceneLevel, PlayfabManager.rankListTempfour[a].guns);
+                        GameObject newlistitem = Instantiate(listItem);
+                        newlistitem.transform.SetParent(grid);
+                        newlistitem.transform.localScale = Vector3.one;
+                        listitem.Add(newlistitem.transform);
+                        newlistitem.GetComponent<CompleteProject.listitem>().ListItemID = listitem.IndexOf(newlistitem.transform);
+                        newlistitem.GetComponent<listitem>().RefreshData(PlayfabManager.rankListTempfour[a].position + 1, (PlayfabManager.rankListTempfour[a].name), PlayfabManager.rankListTempfour[a].playfabId, PlayfabManager.rankListTempfour[a].maxSceneLevel, PlayfabManager.rankListTempfour[a].guns);
                     }
                 }
                 isfive = false;
