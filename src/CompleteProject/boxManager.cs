@@ -284,7 +284,7 @@ namespace CompleteProject
                 upper += (float)probabilityList[j] / sum * denominator;
                 if (j + 1 >= probabilityList.Length)
                 {
-                    upper = 1000;
+                    upper = denominator;
                 }
                 if (randPosition > lower && randPosition <= upper)
                     return j;

@@ -378,7 +378,7 @@ namespace CompleteProject
                 // outside every band.
                 if(i+1 >= probabilityList.Length)
                 {
-                    upper = 1000;
+                    upper = denominator;
                 }
                 if (lower < randPosition && randPosition <= upper)
                 { // rand数在区间内则获取对应的result中的值

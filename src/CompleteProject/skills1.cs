@@ -141,7 +141,7 @@ namespace CompleteProject
                 upper += ((float)probabilityList[i] / sum) * denominator; // 概率转为百分比，计算每个需要的概率区间值，并存储
                 if (i + 1 >= probabilityList.Length)
                 {
-                    upper = 1000;
+                    upper = denominator;
                 }
                 if (lower < randPosition && randPosition <= upper)
                 { // rand数在区间内则获取对应的result中的值
